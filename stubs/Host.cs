@@ -38,7 +38,7 @@ namespace UnityEngine
         // Another peer of the legacy network, played by the host: it connects, instantiates its player and leaves.
         public static NetworkPlayer PeerJoins()
         {
-            var peer = new NetworkPlayer(Network.peers.Count + 2);
+            var peer = new NetworkPlayer(++Network.lastPlayer);
             Network.peers.Add(peer);
             World.Broadcast("OnPlayerConnected", peer);
             return peer;
@@ -86,8 +86,8 @@ namespace UnityEngine
         /// <summary>Runs a scene builder; its scripts Awake once the whole scene is there, as after a load.</summary>
         internal static void Load(string name, bool additive)
         {
-            Application.loadedLevelName = name;
             if (!Host.scenes.TryGetValue(name, out var build)) return;
+            Application.loadedLevelName = name;
             if (!additive) foreach (var root in roots.ToList()) Destroy(root);
             var before = roots.ToList();
             loading++;

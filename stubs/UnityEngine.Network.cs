@@ -34,6 +34,7 @@ namespace UnityEngine
     public static class Network
     {
         internal static bool isServer, connected;
+        internal static int lastPlayer;
         internal static readonly List<NetworkPlayer> peers = new List<NetworkPlayer>();
         internal static readonly List<(NetworkPlayer owner, GameObject go)> instantiated = new List<(NetworkPlayer, GameObject)>();
         public static NetworkPlayer player { get; private set; } = new NetworkPlayer(-1);
@@ -52,7 +53,7 @@ namespace UnityEngine
         {
             if (IP != "127.0.0.1" && IP != "localhost") { World.Broadcast("OnFailedToConnect"); return; }
             connected = true;
-            player = new NetworkPlayer(1);
+            player = new NetworkPlayer(lastPlayer = 1);
             peers.Add(new NetworkPlayer(0));
             World.Broadcast("OnConnectedToServer");
         }
@@ -88,6 +89,7 @@ namespace UnityEngine
         {
             isServer = connected = false;
             player = new NetworkPlayer(-1);
+            lastPlayer = 0;
             peers.Clear();
             instantiated.Clear();
         }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI and events (plain, not Unity's code): widgets keep their values; a click is
-// onClick.Invoke() from the host. Persistent listeners are the ones Unity's inspector wires.
+// onClick.Invoke() from the host. Persistent listeners are the ones Unity's inspector wires; a listener whose
+// object has been destroyed is not called.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,8 +24,8 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (var call in persistent.ToList()) World.Call(call.target, call.method, call.args);
-            foreach (var call in runtime.ToList()) call();
+            foreach (var call in persistent.ToList()) if (!call.target.destroyed) World.Call(call.target, call.method, call.args);
+            foreach (var call in runtime.ToList()) if (!(call.Target is Object o && o.destroyed)) call();
         }
 
         internal override UnityEventBase CopyPersistent(Dictionary<Object, Object> map)
