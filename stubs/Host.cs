@@ -127,7 +127,7 @@ namespace UnityEngine
         /// <summary>Sends a message to every script of the active scene, as Unity's network callbacks are sent.</summary>
         internal static void Broadcast(string message, params object[] args)
         {
-            foreach (var script in Live<MonoBehaviour>().Where(s => s.awoken)) Call(script, message, args);
+            foreach (var script in Live<MonoBehaviour>().Where(s => s.awoken)) if (!script.destroyed) Call(script, message, args);
         }
 
         /// <summary>Calls the method of that name whatever its access; a last parameter the caller leaves out
