@@ -36,7 +36,8 @@ public class ETCTouchPad : MonoBehaviour
     }
 }
 
-/// <summary>The axes are the thumb's offset from the centre over the radius, within -1..1.</summary>
+/// <summary>The axes are the thumb's offset from the centre over the radius; a drag past the rim holds
+/// the thumb on the rim, so a diagonal reads about 0.71 on each axis.</summary>
 public class ETCJoystick : MonoBehaviour
 {
     public ETCAxis axisX = new ETCAxis(), axisY = new ETCAxis();
@@ -44,8 +45,9 @@ public class ETCJoystick : MonoBehaviour
 
     public void OnDrag(Vector2 thumb)
     {
-        axisX.axisValue = Math.Clamp(thumb.x / radius, -1f, 1f);
-        axisY.axisValue = Math.Clamp(thumb.y / radius, -1f, 1f);
+        var reach = Math.Max(radius, MathF.Sqrt(thumb.x * thumb.x + thumb.y * thumb.y));
+        axisX.axisValue = thumb.x / reach;
+        axisY.axisValue = thumb.y / reach;
     }
 
     public void OnPointerUp() => OnDrag(new Vector2(0, 0));

@@ -221,9 +221,12 @@ namespace UnityEngine
             get
             {
                 static float Deg(float radians) => ((radians * 180f / MathF.PI) % 360f + 360f) % 360f;
-                var ex = MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1f, 1f));
+                var sinX = 2 * (w * x - y * z);
+                var ex = MathF.Asin(Math.Clamp(sinX, -1f, 1f));
                 var ey = MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
                 var ez = MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
+                // At x = ±90 y and z turn about the same axis: as Unity, z is 0 and y takes the whole turn.
+                if (MathF.Abs(sinX) > 0.999999f) (ey, ez) = (MathF.Atan2(2 * (w * y - x * z), 1 - 2 * (y * y + z * z)), 0);
                 return new Vector3(Deg(ex), Deg(ey), Deg(ez));
             }
         }
