@@ -21,7 +21,8 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool grounded;
         public bool isGrounded => grounded;
-        public void Move(Vector3 motion) => transform.position = transform.position + motion;
+        // The ground the host gives holds the controller: a grounded move goes no lower.
+        public void Move(Vector3 motion) => transform.position = transform.position + (grounded && motion.y < 0 ? new Vector3(motion.x, 0, motion.z) : motion);
     }
 
     public class AudioSource : Behaviour
