@@ -98,7 +98,7 @@ namespace UnityEngine
             {
                 state.time += deltaTime * state.speed;
                 var mode = state.wrapMode == WrapMode.Default ? wrapMode : state.wrapMode;
-                if (mode == WrapMode.Once && state.time >= state.length) { state.playing = false; state.time = 0; }
+                if ((mode == WrapMode.Default || mode == WrapMode.Once) && state.time >= state.length) { state.playing = false; state.time = 0; }
             }
         }
 
