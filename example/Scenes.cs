@@ -119,8 +119,15 @@ public static class Scenes
         }).ToArray();
     }
 
+    // As the first-person ones: slot [0] unused and hidden, only the primary's [1] shown at the start.
     static GameObject[][] ThirdPerson(GameObject holder) => new[] { "主武器", "副武器", "近身武器", "投掷武器" }
-        .Select(slot => new[] { Node(holder, slot + "_3_0"), Node(holder, slot + "_3") }).ToArray();
+        .Select((slot, i) =>
+        {
+            var pair = new[] { Node(holder, slot + "_3_0"), Node(holder, slot + "_3") };
+            pair[0].SetActive(false);
+            pair[1].SetActive(i == 0);
+            return pair;
+        }).ToArray();
 
     static Sprite[] 轻重图片 => new[] { Clip<Sprite>("轻"), Clip<Sprite>("重") };
 
@@ -199,7 +206,7 @@ public static class Scenes
         var 框架 = frame.GetComponent<武器框架系统>();
         var 控制 = frame.GetComponent<武器综合控制>();
         var pun控制 = frame.GetComponent<PUN_武器综合控制>();
-        pun控制.enabled = false;
+        pun控制.enabled = false; pun控制.轻重图片 = 轻重图片;
         var models = Arsenal(frame, pun控制, null);
         (框架.主武器模型, 框架.副武器模型, 框架.近身武器模型, 框架.投掷武器模型) = (models[0], models[1], models[2], models[3]);
         var model = Node(root, "人物模型", typeof(Animator));
