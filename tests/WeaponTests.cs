@@ -36,11 +36,11 @@ public class WeaponTests : Game
         frame.SendMessage("同步武器名称", Names[slot - 1]);
     }
 
-    // 换枪下 pressed on this device: one's own copy steps itself, the others follow the owner's RPCs; the draw ends.
-    static void Switch(int slot, params GameObject[] copies)
+    // 换枪下 pressed: one's own copy steps itself, another's follows its owner's RPCs; the draw plays out.
+    static void Switch(int slot, params GameObject[] others)
     {
         Tap(Button("换枪下按钮"));
-        foreach (var c in copies.Where(c => c.GetComponent<PhotonView>()?.isMine != true)) Relay(c, slot);
+        foreach (var other in others) Relay(other, slot);
         Host.Frame(30);
     }
 
@@ -103,5 +103,225 @@ public class WeaponTests : Game
             Host.Frame(2);
             Assert.Equal(pun ? "" : Names[0], Named());
         }
+    }
+
+    [Fact]
+    public void J14_PunActionsPlayTheHandlersClips_OwnThroughRpc_OtherDirectly()
+    {
+        var players = Pun();
+        var (own, other) = (players[0], players[1]);
+        var move = own.GetComponent<PUN_玩家移动>();
+        Plays("静止动作", players);
+        Assert.True(Pose(own, "M4A1-玫瑰精灵_持枪"));
+        Assert.Equal((400f, 300f), (move.玩家行走速度, move.跳跃高度));
+        Ui<ETCJoystick>("玩家移动摇杆").OnDrag(new Vector2(0, 100));
+        foreach (var p in players) Host.Ground(p.GetComponent<CharacterController>(), true);
+        Host.Frame();
+        Plays("走路动作", players);
+        Ui<ETCJoystick>("玩家移动摇杆").OnPointerUp();
+        Host.Frame(10);
+        Plays("静止动作", players);
+        Tap(Button("换弹按钮"));
+        Host.Frame(2);
+        Plays("换弹动作", players);
+        Assert.True(Pose(own, "M4A1-玫瑰精灵_换弹"));
+        Tap(Button("特殊攻击按钮"));
+        Host.Frame();
+        Plays("特殊攻击动作", players);
+        Event("所有枪械_特殊攻击结束", players);
+        Host.Frame(30);
+        Hold(1);
+        Plays("开枪动作", players);
+        Assert.True(Pose(own, "M4A1-玫瑰精灵_开枪"));
+        Pad.OnPointerUp();
+
+        Switch(2, players[1]);
+        Assert.Equal(450f, move.玩家行走速度);
+        Hold(2);
+        Plays("开枪动作", players);
+        Assert.True(Pose(own, "沙漠之鹰_开枪"));
+        Pad.OnPointerUp();
+        Switch(3, players[1]);
+        Hold(2);
+        Plays("轻刀1动作", players);
+        Assert.True(Pose(own, "军用手斧_换弹"));
+        Pad.OnPointerUp();
+        Switch(4, players[1]);
+        Assert.True(Pose(own, "女_手雷动作_静止"));
+        Hold(1);
+        Plays("拔雷动作", players);
+        Assert.Equal(480f, move.玩家行走速度);
+    }
+
+    [Fact]
+    public void J15_PunWeaponEventsSoundThroughTheRpcAndEndActions()
+    {
+        var players = Pun();
+        var (own, other) = (players[0], players[1]);
+        var control = FrameOf(own).GetComponent<PUN_武器综合控制>();
+        Event("所有枪械_开枪声音", players);
+        Assert.Equal("开枪声音1", Held(own).GetComponent<AudioSource>().clip.name);
+        Assert.Null(Held(other).GetComponent<AudioSource>().clip);
+        Event("所有枪械_切枪声音", other);
+        Assert.Equal("切枪声音", Held(other).GetComponent<AudioSource>().clip.name);
+        Tap(Button("换弹按钮"));
+        Event("所有枪械_换弹结束", own);
+        Tap(Button("特殊攻击按钮"));
+        Assert.True(control.触发特殊攻击);
+        Event("所有枪械_特殊攻击结束", own);
+        Assert.False(control.触发换弹 || control.触发特殊攻击);
+    }
+
+    [Fact]
+    public void EachSoundEventPlaysItsClipOnTheHeldWeapon()
+    {
+        var players = Pun();
+        var sounds = new[]
+        {
+            "所有枪械_特殊攻击声音 特殊攻击声音1 所有枪械_换弹声音1 换弹声音1 所有枪械_换弹声音2 换弹声音2 所有枪械_换弹声音3 换弹声音3",
+            "所有枪械_开枪声音 开枪声音1", "刀_重刀声音 重刀声音 刀_轻刀1声音 轻刀1声音 刀_轻刀2声音 轻刀2声音", "拔雷声音_ 拔雷声音",
+        };
+        for (int slot = 1; slot <= 4; slot++)
+        {
+            if (slot > 1) Switch(slot, players[1]);
+            var pairs = sounds[slot - 1].Split(' ');
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                Event(pairs[i], players[0]);
+                Assert.Equal(pairs[i + 1], Held(players[0]).GetComponent<AudioSource>().clip.name);
+            }
+        }
+    }
+
+    [Fact]
+    public void RifleFiresThenHolds_ReloadBlockedWhileFiring_SpecialCancelsReload()
+    {
+        var players = Pun();
+        Tap(Button("换弹按钮"));
+        Host.Frame();
+        Plays("换弹动作", players);
+        Tap(Button("特殊攻击按钮"));
+        Host.Frame();
+        Plays("特殊攻击动作", players);
+        Event("所有枪械_特殊攻击结束", players);
+        Host.Frame(30);
+        Plays("静止动作", players);
+        Hold(2);
+        Plays("开枪动作", players);
+        Host.Frame();
+        Plays("开枪中动作", players);
+        Tap(Button("换弹按钮"));
+        Host.Frame(10);
+        Plays("开枪中动作", players);
+        Pad.OnPointerUp();
+        Host.Frame();
+        Plays("开枪动作", players);
+        var seen = Enumerable.Range(0, 40).SelectMany(_ => { Host.Frame(); return players.Select(Clip); });
+        Assert.DoesNotContain("换弹动作", seen.ToList());
+    }
+
+    [Fact]
+    public void AxeTogglesLightHeavy_LightCombo_HeavyWaitsForTheLightSwing()
+    {
+        var players = Pun();
+        Switch(2, players[1]);
+        Switch(3, players[1]);
+        Hold(1);
+        Plays("轻刀1动作", players);
+        Event("轻刀1到轻刀2", players);
+        Host.Frame();
+        Plays("轻刀2动作", players);
+        Event("轻刀2结束", players);
+        Host.Frame();
+        Plays("轻刀1动作", players);
+        var toggle = Button("轻重切换");
+        Tap(toggle);
+        Assert.Equal(("重", "重"), (toggle.normalSprite.name, toggle.pressedSprite.name));
+        Host.Frame();
+        Plays("轻刀1动作", players);
+        Host.Frame(30);
+        Plays("重刀动作", players);
+        Pad.OnPointerUp();
+        Tap(toggle);
+        Assert.Equal("轻", toggle.normalSprite.name);
+    }
+
+    [Fact]
+    public void GrenadePullsWhileHeld_ThrowsOnReleaseOnlyOncePulled()
+    {
+        var players = Pun();
+        for (int slot = 2; slot <= 4; slot++) Switch(slot, players[1]);
+        Hold(30);
+        Plays("拔雷动作", players);
+        Pad.OnPointerUp();
+        Host.Frame(30);
+        Plays("静止动作", players);
+        Hold(1);
+        Event("拔雷结束", players);
+        Host.Frame(30);
+        Plays("", players);
+        Pad.OnPointerUp();
+        Host.Frame(2);
+        Plays("扔雷动作", players);
+        Assert.True(Pose(players[0], "女_手雷动作_扔雷"));
+        Event("扔雷结束", players);
+        Host.Frame(30);
+        Plays("静止动作", players);
+    }
+
+    [Fact]
+    public void J21_DesertSwitchStepsAndClearsReloadAndSpecial_OthersThirdPersonMirrors()
+    {
+        var players = Desert();
+        var (own, other) = (players[0], players[1]);
+        var frame = FrameOf(own).GetComponent<武器框架系统>();
+        var control = FrameOf(own).GetComponent<武器综合控制>();
+        Tap(Button("特殊攻击按钮"));
+        Tap(Button("换弹按钮"));
+        Assert.True(control.触发换弹 && control.触发特殊攻击);
+        Tap(Button("换枪下按钮"));
+        Assert.Equal(2, frame.武器整数类型);
+        Assert.False(control.触发换弹 || control.触发特殊攻击);
+        Host.Frame(2);
+        Assert.Equal((Names[1], Names[1]), (Held(own).name, frame.当前武器名称));
+        Relay(other, 2);
+        Host.Frame();
+        var third = Part<第三人称武器>(other, "第三人称武器");
+        Assert.Equal(new[] { "副武器_3" }, third.GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
+        Assert.Equal(Part<Transform>(other, "右手").position, third.transform.position);
+    }
+
+    [Fact]
+    public void J22_DesertOwnCopySendsItsClipsToOthers_AnothersCopyPlaysThem()
+    {
+        var players = Desert();
+        var (own, other) = (players[0], players[1]);
+        Plays("静止动作", other);
+        Hold(2);
+        Plays("开枪动作", other);
+        Host.Frame();
+        Plays("开枪中动作", other);
+        Pad.OnPointerUp();
+        Host.Frame();
+        Plays("开枪动作", other);
+        Host.Frame(10);
+        Plays("静止动作", other);
+        Tap(Button("换弹按钮"));
+        Host.Frame();
+        Plays("换弹动作", other);
+        Plays("", own);
+        string[] firstClip = { "开枪动作", "重刀动作", "拔雷动作" };
+        for (int slot = 2; slot <= 4; slot++)
+        {
+            Switch(slot, players[1]);
+            if (slot == 3) Tap(Button("轻重切换"));
+            Hold(1);
+            Plays(firstClip[slot - 2], other);
+            Plays("", own);
+            Pad.OnPointerUp();
+        }
+        Assert.Equal((480f, 480f), (own.GetComponent<玩家移动>().玩家行走速度, other.GetComponent<玩家移动>().玩家行走速度));
+        Event("拔雷结束", other);
+        Assert.True(FrameOf(other).GetComponent<PUN_武器综合控制>().是否进入扔雷);
     }
 }
