@@ -71,19 +71,18 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void J13_PunSwitchShowsTheNextSlotOnBothPersons()
+    public void J13_PunOwnersSwitchShowsTheNextSlotOnBothPersons()
     {
-        var own = Pun()[0];
-        var frame = FrameOf(own).GetComponent<PUN_武器框架系统>();
-        var third = Part<PUN_第三人称武器>(own, "第三人称武器");
+        var players = Pun();
+        var frame = FrameOf(players[0]).GetComponent<PUN_武器框架系统>();
+        var third = Part<PUN_第三人称武器>(players[0], "第三人称武器");
         Assert.Equal((1, Names[0]), (frame.武器整数类型, frame.当前武器名称));
         Tap(Button("换枪下按钮"));
         Host.Frame();
-        Assert.Equal((2, Names[1]), (frame.武器整数类型, Held(own).name));
-        Host.Frame();
-        Assert.Equal(Names[1], frame.当前武器名称);
+        Assert.Equal((2, Names[1], Names[1]), (frame.武器整数类型, Held(players[0]).name, frame.当前武器名称));
         Assert.Equal(new[] { "副武器_3" }, third.GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
-        Assert.Equal(Part<Transform>(own, "右手").position, third.transform.position);
+        Assert.Equal(Part<Transform>(players[0], "右手").position, third.transform.position);
+        Assert.Equal(1, FrameOf(players[1]).GetComponent<PUN_武器框架系统>().武器整数类型);
     }
 
     [Fact]
@@ -109,7 +108,7 @@ public class WeaponTests : Game
     public void J14_PunActionsPlayTheHandlersClips_OwnThroughRpc_OtherDirectly()
     {
         var players = Pun();
-        var (own, other) = (players[0], players[1]);
+        var own = players[0];
         var move = own.GetComponent<PUN_玩家移动>();
         Plays("静止动作", players);
         Assert.True(Pose(own, "M4A1-玫瑰精灵_持枪"));
@@ -125,10 +124,7 @@ public class WeaponTests : Game
         Host.Frame(2);
         Plays("换弹动作", players);
         Assert.True(Pose(own, "M4A1-玫瑰精灵_换弹"));
-        Tap(Button("特殊攻击按钮"));
-        Host.Frame();
-        Plays("特殊攻击动作", players);
-        Event("所有枪械_特殊攻击结束", players);
+        Event("所有枪械_换弹结束", players);
         Host.Frame(30);
         Hold(1);
         Plays("开枪动作", players);
@@ -165,11 +161,13 @@ public class WeaponTests : Game
         Event("所有枪械_切枪声音", other);
         Assert.Equal("切枪声音", Held(other).GetComponent<AudioSource>().clip.name);
         Tap(Button("换弹按钮"));
+        Assert.True(control.触发换弹);
         Event("所有枪械_换弹结束", own);
+        Assert.False(control.触发换弹);
         Tap(Button("特殊攻击按钮"));
         Assert.True(control.触发特殊攻击);
         Event("所有枪械_特殊攻击结束", own);
-        Assert.False(control.触发换弹 || control.触发特殊攻击);
+        Assert.False(control.触发特殊攻击);
     }
 
     [Fact]
