@@ -56,7 +56,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public float speed = 1, time, length;
         public WrapMode wrapMode;
         internal bool playing;
@@ -72,7 +71,7 @@ namespace UnityEngine
         List<AnimationClip> clips = new List<AnimationClip>();
         [NonSerialized] Dictionary<string, AnimationState> states;
 
-        Dictionary<string, AnimationState> States => states ??= clips.ToDictionary(c => c.name, c => new AnimationState { name = c.name, length = c.length });
+        Dictionary<string, AnimationState> States => states ??= clips.ToDictionary(c => c.name, c => new AnimationState { length = c.length });
 
         public void AddClip(AnimationClip newClip, string newName)
         {

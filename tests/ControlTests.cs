@@ -291,6 +291,8 @@ public class ControlTests : Game
     public void J19_DesertPlayerMovesByJoystickKeysAndJumps()
     {
         var p = HostDesert();
+        var body = Part<Animator>(p, "人物模型");
+        Assert.Equal((0f, 1f, 1f), (body.GetLayerWeight(0), body.GetLayerWeight(1), body.GetLayerWeight(2)));
         var start = p.transform.position;
         Stick.OnDrag(new Vector2(-60, 0));
         Host.Frame(10);
