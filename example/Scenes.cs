@@ -28,13 +28,14 @@ public static class Scenes
         return go;
     }
 
+    // The node at that path under root, made with its parents where missing; the components go on it.
     static GameObject Path(GameObject root, string path, params Type[] components)
     {
-        var names = path.Split('/');
         var at = root;
-        foreach (var name in names.Take(names.Length - 1))
-            at = at.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).First(g => g.name == name && g.transform.parent == at.transform);
-        return Node(at, names.Last(), components);
+        foreach (var name in path.Split('/'))
+            at = at.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == name && t.parent == at.transform)?.gameObject ?? Node(at, name);
+        foreach (var type in components) at.AddComponent(type);
+        return at;
     }
 
     static T Clip<T>(string name) where T : UnityEngine.Object, new() => new T { name = name };
@@ -43,43 +44,21 @@ public static class Scenes
     static void BuildCanvas()
     {
         var canvas = Host.Prefab(Canvas);
-        Node(canvas, "界面", typeof(RectTransform));
-        Path(canvas, "界面/联机界面");
-        foreach (var field in new[] { "昵称输入", "IP输入框", "InputField" })
-            Path(canvas, "界面/联机界面/" + field, typeof(Image), typeof(InputField));
-        Path(canvas, "界面/联机界面/创建服务器按钮", typeof(Button));
-        Path(canvas, "界面/联机界面/连接服务器按钮", typeof(Button));
-        Path(canvas, "界面/联机界面/角色选择", typeof(Dropdown));
-        Path(canvas, "界面/联机界面/阵营选择", typeof(Dropdown));
-        Node(canvas, "当前人数", typeof(RectTransform), typeof(Text));
-        Node(canvas, "公告", typeof(RectTransform), typeof(Text));
-        Node(canvas, "聊天面板", typeof(RectTransform)).GetComponent<RectTransform>().pivot = new Vector2(0.5f, 10);
-        Path(canvas, "聊天面板/InputField", typeof(Image), typeof(InputField));
-        Path(canvas, "聊天面板/发送按钮", typeof(ETCButton));
-        Path(canvas, "聊天面板/聊天字体");
-        Path(canvas, "聊天面板/聊天字体/聊天字体1", typeof(Text));
-        Node(canvas, "聊天字体", typeof(RectTransform));
-        for (int i = 1; i <= 5; i++) Path(canvas, "聊天字体/聊天字体" + i, typeof(Text));
-        Node(canvas, "设置", typeof(RectTransform));
-        Path(canvas, "设置/断开连接", typeof(Button));
-        Node(canvas, "管理", typeof(RectTransform), typeof(Button));
-        Node(canvas, "聊天界面按钮", typeof(RectTransform), typeof(Button));
-        Node(canvas, "服主管理界面", typeof(RectTransform)).GetComponent<RectTransform>().pivot = new Vector2(0.5f, 10);
-        Path(canvas, "服主管理界面/公告输入", typeof(Image), typeof(InputField));
-        Path(canvas, "服主管理界面/要踢的名字", typeof(Image), typeof(InputField));
-        Path(canvas, "服主管理界面/公告执行", typeof(Button));
-        Path(canvas, "服主管理界面/执行", typeof(Button));
-        foreach (var go in canvas.GetComponentsInChildren<InputField>(true)) go.image = go.GetComponent<Image>();
-        Node(canvas, "雷达UI", typeof(RectTransform));
-        Path(canvas, "雷达UI/TGP");
-        Path(canvas, "雷达UI/TGP/Ping", typeof(Text));
-        Path(canvas, "雷达UI/报点", typeof(Text));
-        Node(canvas, "玩家移动摇杆", typeof(RectTransform), typeof(ETCJoystick));
-        Node(canvas, "玩家滑动区域", typeof(RectTransform), typeof(ETCTouchPad));
-        Node(canvas, "活着的UI", typeof(RectTransform));
-        Path(canvas, "活着的UI/开枪按钮", typeof(ETCTouchPad));
-        foreach (var button in new[] { "跳跃按钮", "换枪下按钮", "特殊攻击按钮", "换弹按钮", "轻重切换" })
-            Path(canvas, "活着的UI/" + button, typeof(ETCButton));
+        canvas.AddComponent<RectTransform>();
+        void Add(Type[] components, params string[] paths) { foreach (var path in paths) Path(canvas, path, components); }
+        Add(new[] { typeof(Image), typeof(InputField) }, "界面/联机界面/昵称输入", "界面/联机界面/IP输入框", "界面/联机界面/InputField",
+            "聊天面板/InputField", "服主管理界面/公告输入", "服主管理界面/要踢的名字");
+        Add(new[] { typeof(Button) }, "界面/联机界面/创建服务器按钮", "界面/联机界面/连接服务器按钮", "设置/断开连接", "管理", "聊天界面按钮",
+            "服主管理界面/公告执行", "服主管理界面/执行");
+        Add(new[] { typeof(Dropdown) }, "界面/联机界面/角色选择", "界面/联机界面/阵营选择");
+        Add(new[] { typeof(Text) }, "当前人数", "公告", "聊天面板/聊天字体/聊天字体1", "雷达UI/TGP/Ping", "雷达UI/报点");
+        Add(new[] { typeof(Text) }, Enumerable.Range(1, 5).Select(i => "聊天字体/聊天字体" + i).ToArray());
+        Add(new[] { typeof(ETCButton) }, "聊天面板/发送按钮", "活着的UI/跳跃按钮", "活着的UI/换枪下按钮", "活着的UI/特殊攻击按钮",
+            "活着的UI/换弹按钮", "活着的UI/轻重切换");
+        Add(new[] { typeof(ETCTouchPad) }, "玩家滑动区域", "活着的UI/开枪按钮");
+        Add(new[] { typeof(ETCJoystick) }, "玩家移动摇杆");
+        foreach (var panel in new[] { "聊天面板", "服主管理界面" }) Path(canvas, panel).GetComponent<RectTransform>().pivot = new Vector2(0.5f, 10);
+        foreach (var field in canvas.GetComponentsInChildren<InputField>(true)) field.image = field.GetComponent<Image>();
     }
 
     // The four slot [1] weapons with their clips and 武器属性; slot [0] is an unused placeholder.

@@ -22,8 +22,7 @@ namespace UnityEngine
 
         public static GameObject Prefab(string name)
         {
-            var prefab = new GameObject(name, false) { isPrefab = true };
-            return prefabs[name] = prefab;
+            return prefabs[name] = new GameObject(name, false);
         }
 
         public static void Frame(int count = 1)

@@ -20,7 +20,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelfValue = true, isRoot, isPrefab;
+        internal bool activeSelfValue = true, isRoot;
         public int layer;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
