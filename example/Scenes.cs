@@ -61,8 +61,19 @@ public static class Scenes
         foreach (var field in canvas.GetComponentsInChildren<InputField>(true)) field.image = field.GetComponent<Image>();
     }
 
+    // The animation events the weapon clips hold, at fractions of the clip's length: 武器属性's handlers.
+    static readonly (string clip, float at, string function)[] ClipEvents =
+    {
+        ("切枪动作", 0, "所有枪械_切枪声音"), ("开枪动作", 0, "所有枪械_开枪声音"), ("开枪中动作", 0, "所有枪械_开枪声音"),
+        ("换弹动作", 0.2f, "所有枪械_换弹声音1"), ("换弹动作", 0.5f, "所有枪械_换弹声音2"), ("换弹动作", 0.8f, "所有枪械_换弹声音3"),
+        ("换弹动作", 1, "所有枪械_换弹结束"), ("特殊攻击动作", 0, "所有枪械_特殊攻击声音"), ("特殊攻击动作", 1, "所有枪械_特殊攻击结束"),
+        ("重刀动作", 0, "刀_重刀声音"), ("轻刀1动作", 0, "刀_轻刀1声音"), ("轻刀1动作", 0.8f, "轻刀1到轻刀2"),
+        ("轻刀2动作", 0, "刀_轻刀2声音"), ("轻刀2动作", 1, "轻刀2结束"), ("拔雷动作", 0, "拔雷声音_"), ("拔雷动作", 1, "拔雷结束"),
+        ("扔雷动作", 1, "扔雷结束"),
+    };
+
     // The four slot [1] weapons with their clips and 武器属性; slot [0] is an unused placeholder.
-    static GameObject[][] Arsenal(GameObject frame, PUN_武器综合控制 controller, PUN_武器框架系统 pun框架)
+    static GameObject[][] Arsenal(GameObject frame, PUN_武器综合控制 controller, PUN_武器框架系统 pun框架, 武器综合控制 older = null)
     {
         string[] basic = { "静止动作", "走路动作", "切枪动作" };
         var specs = new[]
@@ -79,10 +90,15 @@ public static class Scenes
             placeholder.SetActive(false);
             var model = Node(frame, name, typeof(PhotonView), typeof(AudioSource), typeof(Animation), typeof(武器属性));
             var animation = model.GetComponent<Animation>();
-            foreach (var clip in clips) animation.AddClip(new AnimationClip { name = clip, length = clip.StartsWith("开枪") ? 0.1f : 0.5f }, clip);
+            foreach (var clip in clips)
+            {
+                var asset = new AnimationClip { name = clip, length = clip.StartsWith("开枪") ? 0.1f : 0.5f };
+                foreach (var e in ClipEvents.Where(e => e.clip == clip)) asset.AddEvent(new AnimationEvent { time = e.at * asset.length, functionName = e.function });
+                animation.AddClip(asset, clip);
+            }
             animation.clip = new AnimationClip { name = "切枪动作", length = 0.5f };
             var a = model.GetComponent<武器属性>();
-            a.当前武器类型整数 = type; a.武器综合控制 = controller; a.武器框架 = pun框架; a.武器名称 = name;
+            a.当前武器类型整数 = type; a.武器综合控制 = controller; a.旧武器综合控制 = older; a.武器框架 = pun框架; a.武器名称 = name;
             a.移动速度 = speed; a.跳跃高度 = 300; a.开枪间隔 = 0.1f; a.开枪的声音范围 = 800;
             a.切枪速度 = a.换弹速度 = a.特殊攻击速度 = a.开枪速度 = a.开枪中速度 = 1;
             a.重刀速度 = a.轻刀1速度 = a.轻刀2速度 = a.拔雷速度 = a.扔雷速度 = 1;
@@ -186,7 +202,7 @@ public static class Scenes
         var 控制 = frame.GetComponent<武器综合控制>();
         var pun控制 = frame.GetComponent<PUN_武器综合控制>();
         pun控制.enabled = false; pun控制.轻重图片 = 轻重图片;
-        var models = Arsenal(frame, pun控制, null);
+        var models = Arsenal(frame, pun控制, null, 控制);
         (框架.主武器模型, 框架.副武器模型, 框架.近身武器模型, 框架.投掷武器模型) = (models[0], models[1], models[2], models[3]);
         var model = Node(root, "人物模型", typeof(Animator));
         框架.人物动画 = model.GetComponent<Animator>(); 框架.禁用 = 禁用; 框架.武器综合 = 控制;

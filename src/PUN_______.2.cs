@@ -294,7 +294,7 @@ public class PUN_武器综合控制 : MonoBehaviour
             }
 
 
-            武器动画["开枪动作"].wrapMode = WrapMode.PingPong;
+            武器动画["开枪动作"].wrapMode = WrapMode.Clamp;
             if (武器框架.武器整数类型 == 1)
             {
                 武器动画["开枪中动作"].wrapMode = WrapMode.Loop;
@@ -549,7 +549,7 @@ public class PUN_武器综合控制 : MonoBehaviour
             }
 
 
-            武器动画["开枪动作"].wrapMode = WrapMode.PingPong;
+            武器动画["开枪动作"].wrapMode = WrapMode.Clamp;
             if (武器框架.武器整数类型 == 1)
             {
                 武器动画["开枪中动作"].wrapMode = WrapMode.Loop;

@@ -8,6 +8,7 @@ public class 武器属性 : MonoBehaviour {
 
     public byte 当前武器类型整数;
 	public PUN_武器综合控制 武器综合控制;
+	public 武器综合控制 旧武器综合控制; //老版游戏(沙漠灰)的武器综合控制，下面的动画事件同样设置它的标志
 	public PUN_武器框架系统 武器框架;
 
 	 public string 武器名称;
@@ -108,6 +109,7 @@ public class 武器属性 : MonoBehaviour {
     public void 所有枪械_换弹结束()
     {
         武器综合控制.触发换弹 = false; //枪械退弹完毕，不能再这样下去
+        if (旧武器综合控制 != null) 旧武器综合控制.触发换弹 = false;
     }
     public void 所有枪械_特殊攻击声音() //枪械特殊攻击声音
     {
@@ -119,6 +121,7 @@ public class 武器属性 : MonoBehaviour {
     public void 所有枪械_特殊攻击结束()
     {
         武器综合控制.触发特殊攻击 = false;
+        if (旧武器综合控制 != null) 旧武器综合控制.触发特殊攻击 = false;
     }
     public void 所有枪械_开枪声音() //枪械开枪声音
     {
@@ -130,10 +133,12 @@ public class 武器属性 : MonoBehaviour {
 	public void  轻刀1到轻刀2 ()
 	{
 		武器综合控制.是否进入轻刀2= true;
+		if (旧武器综合控制 != null) 旧武器综合控制.是否进入轻刀2 = true;
 	}
 	public void 轻刀2结束() //刀攻击动作结束
 	{
 		武器综合控制.是否进入轻刀2= false;
+		if (旧武器综合控制 != null) 旧武器综合控制.是否进入轻刀2 = false;
 	}
 	public void 刀_重刀声音() //刀举办动作声音
     {
@@ -165,10 +170,12 @@ public class 武器属性 : MonoBehaviour {
 	public void 拔雷结束() //拔雷动作结束
 	{
 		武器综合控制.是否进入扔雷 = true;
+		if (旧武器综合控制 != null) 旧武器综合控制.是否进入扔雷 = true;
 	}
 	public void 扔雷结束()
 	{
 		武器综合控制.是否进入扔雷 = false;
+		if (旧武器综合控制 != null) 旧武器综合控制.是否进入扔雷 = false;
 	}
     [PunRPC]
     void 同步音频(string 同步音频方法的名字)

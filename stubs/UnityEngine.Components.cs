@@ -15,7 +15,7 @@ namespace UnityEngine
     public class Material : Object { public Texture mainTexture; }
     public class TextMesh : Component { public string text = ""; }
     public class Collider : Component { }
-    public class AnimationEvent { }
+    public class AnimationEvent { public float time; public string functionName; }
 
     public class CharacterController : Collider
     {
@@ -52,17 +52,24 @@ namespace UnityEngine
 
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4 }
 
-    public class AnimationClip : Object { public float length; }
+    public class AnimationClip : Object
+    {
+        public float length;
+        internal List<AnimationEvent> events = new List<AnimationEvent>();
+        public void AddEvent(AnimationEvent evt) => events.Add(evt);
+    }
 
     public class AnimationState
     {
         public float speed = 1, time, length;
         public WrapMode wrapMode;
         internal bool playing;
+        internal AnimationClip clip;
     }
 
     /// <summary>Legacy Animation: one clip plays at a time and advances by deltaTime x speed each frame;
-    /// a Default/Once/Clamp clip stops at its end. The default clip plays when the object becomes active.</summary>
+    /// a Default/Once/Clamp clip stops at its end. The default clip plays when the object becomes active.
+    /// A clip's events the time passes are sent to the object's scripts, each cycle of a looping clip.</summary>
     public class Animation : Behaviour
     {
         public AnimationClip clip;
@@ -71,11 +78,11 @@ namespace UnityEngine
         List<AnimationClip> clips = new List<AnimationClip>();
         [NonSerialized] Dictionary<string, AnimationState> states;
 
-        Dictionary<string, AnimationState> States => states ??= clips.ToDictionary(c => c.name, c => new AnimationState { length = c.length });
+        Dictionary<string, AnimationState> States => states ??= clips.ToDictionary(c => c.name, c => new AnimationState { length = c.length, clip = c });
 
         public void AddClip(AnimationClip newClip, string newName)
         {
-            clips.Add(new AnimationClip { name = newName, length = newClip.length });
+            clips.Add(new AnimationClip { name = newName, length = newClip.length, events = newClip.events });
             states = null;
         }
 
@@ -94,11 +101,19 @@ namespace UnityEngine
 
         internal void Step(float deltaTime)
         {
-            foreach (var state in States.Values.Where(s => s.playing))
+            foreach (var state in States.Values.Where(s => s.playing).ToList())
             {
+                var from = state.time;
                 state.time += deltaTime * state.speed;
                 var mode = state.wrapMode == WrapMode.Default ? wrapMode : state.wrapMode;
-                if ((mode == WrapMode.Default || mode == WrapMode.Once) && state.time >= state.length) { state.playing = false; state.time = 0; }
+                var stops = (mode == WrapMode.Default || mode == WrapMode.Once) && state.time >= state.length;
+                for (var cycle = (int)(from / state.length); cycle <= (stops ? 0 : (int)(state.time / state.length)); cycle++)
+                    foreach (var evt in state.clip.events.OrderBy(e => e.time))
+                    {
+                        var at = cycle * state.length + evt.time;
+                        if (state.playing && from <= at && (stops ? at <= state.length : at < state.time)) gameObject.SendMessage(evt.functionName);
+                    }
+                if (stops && state.playing) { state.playing = false; state.time = 0; }
             }
         }
 

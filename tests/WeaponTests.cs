@@ -1,5 +1,5 @@
 // Weapons in both games (J13-J15, J21, J22): slots, the clips each action plays, sounds and animation events,
-// the third-person weapon. Touches drive every copy's controller; events go to the held weapon's object.
+// the third-person weapon. Touches drive every copy's controller; the clips send their events to the held weapon's object.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -124,7 +124,6 @@ public class WeaponTests : Game
         Host.Frame(2);
         Plays("换弹动作", players);
         Assert.True(Pose(own, "M4A1-玫瑰精灵_换弹"));
-        Event("所有枪械_换弹结束", players);
         Host.Frame(30);
         Hold(1);
         Plays("开枪动作", players);
@@ -155,19 +154,22 @@ public class WeaponTests : Game
         var players = Pun();
         var (own, other) = (players[0], players[1]);
         var control = FrameOf(own).GetComponent<PUN_武器综合控制>();
-        Event("所有枪械_开枪声音", players);
-        Assert.Equal("开枪声音1", Held(own).GetComponent<AudioSource>().clip.name);
-        Assert.Null(Held(other).GetComponent<AudioSource>().clip);
-        Event("所有枪械_切枪声音", other);
-        Assert.Equal("切枪声音", Held(other).GetComponent<AudioSource>().clip.name);
+        string Sound(GameObject p) => Held(p).GetComponent<AudioSource>().clip.name;
+        Assert.Equal(("切枪声音", "切枪声音"), (Sound(own), Sound(other)));
         Tap(Button("换弹按钮"));
-        Assert.True(control.触发换弹);
-        Event("所有枪械_换弹结束", own);
-        Assert.False(control.触发换弹);
+        var heard = new System.Collections.Generic.List<string>();
+        for (int frames = 0; control.触发换弹; frames++)
+        {
+            Assert.True(frames < 27, "the reload ends with its 0.5 s clip");
+            Host.Frame();
+            heard.Add(Sound(own));
+        }
+        Assert.Equal(new[] { "切枪声音", "换弹声音1", "换弹声音2", "换弹声音3" }, heard.Distinct());
         Tap(Button("特殊攻击按钮"));
-        Assert.True(control.触发特殊攻击);
-        Event("所有枪械_特殊攻击结束", own);
+        Host.Frame(30);
         Assert.False(control.触发特殊攻击);
+        Hold(1);
+        Assert.Equal(("开枪声音1", "切枪声音"), (Sound(own), Sound(other)));
     }
 
     [Fact]
@@ -176,13 +178,12 @@ public class WeaponTests : Game
         var players = Pun();
         var sounds = new[]
         {
-            "所有枪械_特殊攻击声音 特殊攻击声音1 所有枪械_换弹声音1 换弹声音1 所有枪械_换弹声音2 换弹声音2 所有枪械_换弹声音3 换弹声音3",
-            "所有枪械_开枪声音 开枪声音1", "刀_重刀声音 重刀声音 刀_轻刀1声音 轻刀1声音 刀_轻刀2声音 轻刀2声音", "拔雷声音_ 拔雷声音",
+            "所有枪械_特殊攻击声音 特殊攻击声音1", "", "刀_重刀声音 重刀声音 刀_轻刀1声音 轻刀1声音 刀_轻刀2声音 轻刀2声音", "拔雷声音_ 拔雷声音",
         };
         for (int slot = 1; slot <= 4; slot++)
         {
             if (slot > 1) Switch(slot, players[1]);
-            var pairs = sounds[slot - 1].Split(' ');
+            var pairs = sounds[slot - 1].Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < pairs.Length; i += 2)
             {
                 Event(pairs[i], players[0]);
@@ -192,7 +193,7 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void RifleFiresThenHolds_ReloadBlockedWhileFiring_SpecialCancelsReload()
+    public void RifleFiresThenHolds_ReloadBlockedWhileFiring_FreeAfterTheShot_SpecialCancelsReload()
     {
         var players = Pun();
         Tap(Button("换弹按钮"));
@@ -201,7 +202,6 @@ public class WeaponTests : Game
         Tap(Button("特殊攻击按钮"));
         Host.Frame();
         Plays("特殊攻击动作", players);
-        Event("所有枪械_特殊攻击结束", players);
         Host.Frame(30);
         Plays("静止动作", players);
         Hold(2);
@@ -216,6 +216,9 @@ public class WeaponTests : Game
         Plays("开枪动作", players);
         var seen = Enumerable.Range(0, 40).SelectMany(_ => { Host.Frame(); return players.Select(Clip); });
         Assert.DoesNotContain("换弹动作", seen.ToList());
+        Tap(Button("换弹按钮"));
+        Host.Frame(2);
+        Plays("换弹动作", players);
     }
 
     [Fact]
@@ -226,17 +229,13 @@ public class WeaponTests : Game
         Switch(3, players[1]);
         Hold(1);
         Plays("轻刀1动作", players);
-        Event("轻刀1到轻刀2", players);
-        Host.Frame();
+        Host.Frame(21);
         Plays("轻刀2动作", players);
-        Event("轻刀2结束", players);
-        Host.Frame();
-        Plays("轻刀1动作", players);
         var toggle = Button("轻重切换");
         Tap(toggle);
         Assert.Equal(("重", "重"), (toggle.normalSprite.name, toggle.pressedSprite.name));
         Host.Frame();
-        Plays("轻刀1动作", players);
+        Plays("轻刀2动作", players);
         Host.Frame(30);
         Plays("重刀动作", players);
         Pad.OnPointerUp();
@@ -245,24 +244,18 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void GrenadePullsWhileHeld_ThrowsOnReleaseOnlyOncePulled()
+    public void GrenadePullsWhileHeld_ThrowsOnReleaseOncePulled()
     {
         var players = Pun();
         for (int slot = 2; slot <= 4; slot++) Switch(slot, players[1]);
-        Hold(30);
+        Hold(20);
         Plays("拔雷动作", players);
-        Pad.OnPointerUp();
-        Host.Frame(30);
-        Plays("静止动作", players);
-        Hold(1);
-        Event("拔雷结束", players);
-        Host.Frame(30);
+        Host.Frame(10);
         Plays("", players);
         Pad.OnPointerUp();
         Host.Frame(2);
         Plays("扔雷动作", players);
         Assert.True(Pose(players[0], "女_手雷动作_扔雷"));
-        Event("扔雷结束", players);
         Host.Frame(30);
         Plays("静止动作", players);
     }
@@ -308,6 +301,8 @@ public class WeaponTests : Game
         Host.Frame();
         Plays("换弹动作", other);
         Plays("", own);
+        Host.Frame(30);
+        Plays("静止动作", other);
         string[] firstClip = { "开枪动作", "重刀动作", "拔雷动作" };
         for (int slot = 2; slot <= 4; slot++)
         {
@@ -319,7 +314,7 @@ public class WeaponTests : Game
             Pad.OnPointerUp();
         }
         Assert.Equal((480f, 480f), (own.GetComponent<玩家移动>().玩家行走速度, other.GetComponent<玩家移动>().玩家行走速度));
-        Event("拔雷结束", other);
-        Assert.True(FrameOf(other).GetComponent<PUN_武器综合控制>().是否进入扔雷);
+        Host.Frame(25);
+        Plays("扔雷动作", other);
     }
 }
