@@ -20,6 +20,11 @@ public static class Program
         string scene = args.ElementAtOrDefault(0) ?? "说明界面", name = args.ElementAtOrDefault(1) ?? "", chat = args.ElementAtOrDefault(2) ?? "";
         Scenes.Register();
         Application.LoadLevel(scene);
+        if (Application.loadedLevelName != scene)
+        {
+            Console.WriteLine("No scene is named " + scene + "; the scenes are 说明界面, 新年广场 and 沙漠灰.");
+            return 1;
+        }
         if (scene == "说明界面")
         {
             Host.Frame();
@@ -32,7 +37,7 @@ public static class Program
         Host.Frame();
         if (!connect.gameObject.activeSelf)
         {
-            Console.WriteLine(connect.name + " stays hidden: type a name (昵称) first.");
+            Console.WriteLine(connect.name + " stays hidden for the name \"" + name + "\".");
             return 1;
         }
         connect.onClick.Invoke();

@@ -76,6 +76,7 @@ public static class PhotonNetwork
     /// <summary>Connects to the in-process server, which puts the client in its lobby.</summary>
     public static bool ConnectUsingSettings(string gameVersion)
     {
+        if (connectionStateDetailed != ClientState.PeerCreated) return false; // already connected: refused, nothing changes
         connectionStateDetailed = ClientState.JoinedLobby;
         World.Broadcast("OnConnectedToMaster");
         World.Broadcast("OnJoinedLobby");
