@@ -73,7 +73,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool playAutomatically = true;
         public WrapMode wrapMode;
         List<AnimationClip> clips = new List<AnimationClip>();
         [NonSerialized] Dictionary<string, AnimationState> states;
@@ -119,7 +118,7 @@ namespace UnityEngine
 
         internal override void Activated()
         {
-            if (!playAutomatically || clip == null) return;
+            if (clip == null) return;
             foreach (var state in States.Values) state.playing = false;
             Play(clip.name);
         }

@@ -20,15 +20,7 @@ public class ControlTests : Game
     static GameObject OtherCopy() =>
         Grounded(PhotonServer.Spawn(PhotonServer.AddPlayer("小红"), Scenes.PunPlayer, new Vector3(), Quaternion.identity));
 
-    /// <summary>沙漠灰: types the name and taps 创建服务器按钮; the player is 玩家(Clone).</summary>
-    static GameObject HostDesert()
-    {
-        Application.LoadLevel("沙漠灰");
-        Ui<InputField>("界面/联机界面/昵称输入").text = "老王";
-        Host.Frame();
-        Ui<Button>("界面/联机界面/创建服务器按钮").onClick.Invoke();
-        return Grounded(GameObject.Find("玩家(Clone)"));
-    }
+    static GameObject HostDesert() => Grounded(PlayDesert("老王", "创建服务器按钮"));
 
     static void Hold(ETCButton button)
     {

@@ -39,4 +39,26 @@ public abstract class Game
         Host.Frame();
         return GameObject.Find(name);
     }
+
+    /// <summary>沙漠灰: types the name (and the IP once its field shows), taps the button, runs the frame.</summary>
+    protected static GameObject PlayDesert(string name, string button, string ip = "")
+    {
+        Application.LoadLevel("沙漠灰");
+        Ui<InputField>("界面/联机界面/昵称输入").text = name;
+        Host.Frame();
+        Ui<InputField>("界面/联机界面/IP输入框").text = ip;
+        Ui<Button>("界面/联机界面/" + button).onClick.Invoke();
+        Host.Frame();
+        return GameObject.Find(Scenes.Player + "(Clone)");
+    }
+
+    /// <summary>Another peer joins and spawns its player, whose RPCs arrive here.</summary>
+    protected static (NetworkPlayer, GameObject) Peer(string name)
+    {
+        var peer = Host.PeerJoins();
+        var copy = Host.InstantiateFrom(peer, (GameObject)Resources.Load(Scenes.Player), new Vector3(1, 0, 1), Quaternion.identity);
+        copy.SendMessage("判断是否是别人的玩家", peer);
+        copy.SendMessage("玩家的昵称", name);
+        return (peer, copy);
+    }
 }

@@ -6,32 +6,10 @@ public class LegacyGameTests : Game
 {
     static Text Chat => Ui<Text>("聊天面板/聊天字体/聊天字体1");
 
-    /// <summary>沙漠灰: types the name (and the IP once its field shows), taps the button, runs the frame.</summary>
-    static GameObject Play(string name, string button, string ip = "")
-    {
-        Application.LoadLevel("沙漠灰");
-        Ui<InputField>("界面/联机界面/昵称输入").text = name;
-        Host.Frame();
-        Ui<InputField>("界面/联机界面/IP输入框").text = ip;
-        Ui<Button>("界面/联机界面/" + button).onClick.Invoke();
-        Host.Frame();
-        return GameObject.Find(Scenes.Player + "(Clone)");
-    }
-
-    /// <summary>Another peer joins and spawns its player, whose RPCs arrive here.</summary>
-    static (NetworkPlayer, GameObject) Peer(string name)
-    {
-        var peer = Host.PeerJoins();
-        var copy = Host.InstantiateFrom(peer, (GameObject)Resources.Load(Scenes.Player), new Vector3(1, 0, 1), Quaternion.identity);
-        copy.SendMessage("判断是否是别人的玩家", peer);
-        copy.SendMessage("玩家的昵称", name);
-        return (peer, copy);
-    }
-
     [Fact]
     public void J16_CreateHostsAndSpawnsTheNamedLocalPlayer()
     {
-        var me = Play("老王", "创建服务器按钮");
+        var me = PlayDesert("老王", "创建服务器按钮");
         Assert.Equal((12f, -30f), (me.transform.position.x, me.transform.position.z));
         Assert.True(me.GetComponent<用来禁用其他玩家属性>().每帧禁用);
         Assert.Equal("老王", Part<TextMesh>(me, "名字").text);
@@ -44,7 +22,7 @@ public class LegacyGameTests : Game
     [Fact]
     public void J17_ChatThenLeave()
     {
-        Play("老王", "连接服务器按钮", "127.0.0.1");
+        PlayDesert("老王", "连接服务器按钮", "127.0.0.1");
         var (_, other) = Peer("小李");
         Host.Frame();
         Assert.Equal("小李", Part<TextMesh>(other, "名字").text);
@@ -64,7 +42,7 @@ public class LegacyGameTests : Game
     [Fact]
     public void J18_OwnCopyKeepsControlsAnotherIsSwitchedOff()
     {
-        var me = Play("老王", "创建服务器按钮");
+        var me = PlayDesert("老王", "创建服务器按钮");
         var (_, other) = Peer("小李");
         Host.Frame();
         foreach (var (copy, local) in new[] { (me, true), (other, false) })
@@ -84,7 +62,7 @@ public class LegacyGameTests : Game
     [Fact]
     public void J23_FactionDropdownReachesEveryCopy()
     {
-        var me = Play("老王", "创建服务器按钮");
+        var me = PlayDesert("老王", "创建服务器按钮");
         var (_, other) = Peer("小李");
         Ui<Dropdown>("界面/联机界面/阵营选择").value = 1;
         Host.Frame();
@@ -131,16 +109,16 @@ public class LegacyGameTests : Game
     [Fact]
     public void Messages_HostAndJoinerSayTheirs_NoHostSpawnsNothing()
     {
-        Play("老王", "创建服务器按钮");
+        PlayDesert("老王", "创建服务器按钮");
         Assert.StartsWith("老王：创建房间成功,IP:", Chat.text);
         Host.Reset();
-        var me = Play("小李", "连接服务器按钮", "127.0.0.1");
+        var me = PlayDesert("小李", "连接服务器按钮", "127.0.0.1");
         Assert.Equal("小李已加入游戏", Chat.text);
         Assert.True(me.GetComponent<用来禁用其他玩家属性>().每帧禁用);
         Assert.Single(Network.connections);
         Assert.Null(Ui("当前人数"));
         Host.Reset();
-        Assert.Null(Play("小李", "连接服务器按钮", "nohost.invalid"));
+        Assert.Null(PlayDesert("小李", "连接服务器按钮", "nohost.invalid"));
         Assert.Equal("", Chat.text);
         Assert.Empty(Network.connections);
     }
@@ -148,7 +126,7 @@ public class LegacyGameTests : Game
     [Fact]
     public void PeerDisconnect_RemovesOnlyThatPlayersObjects()
     {
-        var me = Play("老王", "创建服务器按钮");
+        var me = PlayDesert("老王", "创建服务器按钮");
         var (a, copyA) = Peer("甲");
         var (_, copyB) = Peer("乙");
         Host.PeerLeaves(a);
@@ -165,7 +143,7 @@ public class LegacyGameTests : Game
     [Fact]
     public void Faction0And1_PickTexturesAndModel()
     {
-        var me = Play("老王", "创建服务器按钮").GetComponent<角色系统>();
+        var me = PlayDesert("老王", "创建服务器按钮").GetComponent<角色系统>();
         foreach (var (faction, body, face) in new[] { (0, "身体0", "脸0"), (1, "身体1", "脸1") })
         {
             Ui<Dropdown>("界面/联机界面/阵营选择").value = faction;

@@ -2,7 +2,6 @@
 // the third-person weapon. Touches drive every copy's controller; the clips send their events to the held weapon's object.
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class WeaponTests : Game
@@ -57,14 +56,8 @@ public class WeaponTests : Game
     // 沙漠灰: one's own player (hosting) and another peer's copy, told it is not local.
     static GameObject[] Desert()
     {
-        Application.LoadLevel("沙漠灰");
-        Ui<InputField>("界面/联机界面/昵称输入").text = "老王";
-        Host.Frame();
-        Ui<Button>("界面/联机界面/创建服务器按钮").onClick.Invoke();
-        var own = GameObject.Find("玩家(Clone)");
-        var peer = Host.PeerJoins();
-        var other = Host.InstantiateFrom(peer, (GameObject)Resources.Load(Scenes.Player), new Vector3(0, 0, 0), Quaternion.identity);
-        other.SendMessage("判断是否是别人的玩家", peer);
+        var own = PlayDesert("老王", "创建服务器按钮");
+        var (_, other) = Peer("小李");
         FrameOf(other).SendMessage("同步武器名称", Names[0]);
         Host.Frame(30);
         return new[] { own, other };
