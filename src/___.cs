@@ -144,7 +144,7 @@ public class 服务器 : NetworkBehaviour {
 
     }
 	
-	[PunRPC]
+	[RPC]
 	void ReciveMessage(string msg, NetworkMessageInfo info){
 		
 		聊天字体.text = msg;

@@ -269,7 +269,7 @@ public class 玩家移动 : MonoBehaviour {
 	}
 
 
-	[PunRPC]
+	[RPC]
 	public void 玩家身体部位动画区分函数(int 整体, int 上半身, int 下半身)
 	{
 		人物动画.SetLayerWeight(0, 整体);
@@ -277,7 +277,7 @@ public class 玩家移动 : MonoBehaviour {
 		人物动画.SetLayerWeight(2, 下半身);
 	}
 
-	[PunRPC]
+	[RPC]
 	public void 同步动画(string 动画名称, int 动画层数)
 	{
 		人物动画.Play(动画名称, 动画层数);

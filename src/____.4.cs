@@ -56,7 +56,7 @@ public class 角色系统 : MonoBehaviour {
 
    
     }
-    [PunRPC]
+    [RPC]
     void 同步角色模型(bool bl,bool gr) {
 
         零_模型[0].SetActive(bl);
@@ -65,7 +65,7 @@ public class 角色系统 : MonoBehaviour {
 
     }
 
-    [PunRPC]
+    [RPC]
     void 同步角色阵营(int 阵营) {
 
         当前角色阵营 = 阵营;

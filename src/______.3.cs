@@ -1081,7 +1081,7 @@ public class 武器综合控制 : MonoBehaviour
         /// Plays the received clip name on this copy's legacy Animation. The name must be a state
         /// on 武器动画.
         /// </summary>
-        [PunRPC]
+        [RPC]
         public void 第一人称武器动画同步( string 要播放的动作 )
         {
             武器动画.Play( 要播放的动作);
@@ -1092,7 +1092,7 @@ public class 武器综合控制 : MonoBehaviour
         /// Plays the state on the given Animator layer. The senders in this class always pass layer
         /// 1.
         /// </summary>
-        [PunRPC]           
+        [RPC]           
         public void 第三人称持枪动画同步( string 动画名称, int 动画层数 )
         {
             人物动画.Play( 动画名称,动画层数 );

@@ -87,37 +87,37 @@ public class 武器框架系统 : MonoBehaviour
 				_networkView.RPC("当前武器类型整数", RPCMode.AllBuffered);
 			}
 		}
-		[PunRPC]
+		[RPC]
 		public void 同步动画第三人称持枪(string 动画名称,int 动画层数)
 		{
 			人物动画.Play(动画名称,动画层数);
 		}
-		[PunRPC]
+		[RPC]
 		public void 同步武器名称(string 武器名称)
 		{
 			当前武器名称=武器名称;
 		} 
-		[PunRPC]
+		[RPC]
 		public void 主武器同步隐藏(bool 是否隐藏)
 		{
 			主武器模型[1].SetActive (是否隐藏);
 		}
-		[PunRPC]
+		[RPC]
 		public void 副武器同步隐藏(bool 是否隐藏)
 		{
 			副武器模型[1].SetActive (是否隐藏);
 		}
-		[PunRPC]
+		[RPC]
 		public void 近身武器同步隐藏(bool 是否隐藏)
 		{
 			近身武器模型[1].SetActive (是否隐藏);
 		}
-		[PunRPC]
+		[RPC]
 		public void 投掷武器同步隐藏(bool 是否隐藏)
 		{
 			投掷武器模型[1].SetActive (是否隐藏);
 		}
-	    [PunRPC]
+	    [RPC]
 		public void 当前武器类型整数()
 		{
 			

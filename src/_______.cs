@@ -73,13 +73,13 @@ public class 每个玩家的信息 : MonoBehaviour {
 
 	}
 	
-	[PunRPC]
+	[RPC]
 	public void 玩家的昵称(string 名字)
 	{
 		玩家名称字体.text = 名字;
 		this.名字 = 名字;
 	}
-	[PunRPC]
+	[RPC]
 	void ReciveMessageK(string msg, NetworkMessageInfo info){
 		
 		聊天字体1.text = msg;

@@ -60,7 +60,7 @@ public class 用来禁用其他玩家属性 : MonoBehaviour {
 
 	}
 
-	[PunRPC]
+	[RPC]
 	public void 判断是否是别人的玩家(NetworkPlayer player)
 	{
 

@@ -13,7 +13,8 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(),
+            keysHeld = new HashSet<KeyCode>();
         public static float deltaTime = 0.02f;
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static bool quit;
@@ -30,8 +31,9 @@ namespace UnityEngine
             for (int i = 0; i < count && !quit; i++) World.Frame();
         }
 
-        public static void Press(KeyCode key) => keysDown.Add(key);
-        public static void Release(KeyCode key) => keysUp.Add(key);
+        // A key pressed is down for that frame and held until released; released, it is up for that frame.
+        public static void Press(KeyCode key) { keysDown.Add(key); keysHeld.Add(key); }
+        public static void Release(KeyCode key) { keysUp.Add(key); keysHeld.Remove(key); }
         public static void Ground(CharacterController controller, bool grounded) => controller.grounded = grounded;
 
         // Another peer of the legacy network, played by the host: it connects, instantiates its player and leaves.
@@ -57,7 +59,7 @@ namespace UnityEngine
         {
             foreach (var root in World.roots.ToList()) World.Destroy(root);
             PlayerPrefs.values.Clear();
-            keysDown.Clear(); keysUp.Clear();
+            keysDown.Clear(); keysUp.Clear(); keysHeld.Clear();
             quit = false; deltaTime = 0.02f; platform = RuntimePlatform.Android;
             Application.loadedLevelName = null;
             Network.Reset();

@@ -146,6 +146,7 @@ namespace UnityEngine
 
     public static class Input
     {
+        public static bool GetKey(KeyCode key) => Host.keysHeld.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Host.keysDown.Contains(key);
         public static bool GetKeyUp(KeyCode key) => Host.keysUp.Contains(key);
     }

@@ -1,11 +1,14 @@
 // Stand-in for Unity's legacy built-in networking and the UnityEngine.Networking base classes (plain, not
 // Unity's code). One peer runs here: RPCs that reach this peer run at once; Others reach no one. The host may
 // stand for other peers (Host.PeerJoins, Host.PeerLeaves, Host.InstantiateFrom).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
+    /// <summary>Marks a method that a NetworkView's RPC may call; an unmarked one is not found.</summary>
+    public class RPC : Attribute { }
     public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
 
     public struct NetworkMessageInfo { }
@@ -24,10 +27,14 @@ namespace UnityEngine
 
     public class NetworkView : Behaviour
     {
+        internal NetworkPlayer owner; // who instantiated it; a scene's views are the server's (player 0)
+        public bool isMine => owner == Network.player;
+
         public void RPC(string name, RPCMode mode, params object[] args)
         {
             if (mode == RPCMode.Others || mode == RPCMode.OthersBuffered || (mode == RPCMode.Server && !Network.isServer)) return;
-            foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToList()) World.Call(script, name, args);
+            foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToList())
+                World.Call(script, name, args, m => m.IsDefined(typeof(RPC), false));
         }
     }
 
@@ -69,7 +76,10 @@ namespace UnityEngine
 
         internal static GameObject Spawn(NetworkPlayer owner, Object prefab, Vector3 position, Quaternion rotation)
         {
-            var copy = World.Copy((GameObject)prefab, position, rotation, null);
+            var copy = World.Copy((GameObject)prefab, position, rotation, go =>
+            {
+                foreach (var view in go.GetComponentsInChildren<NetworkView>(true)) view.owner = owner;
+            });
             instantiated.Add((owner, copy));
             return copy;
         }
