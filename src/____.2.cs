@@ -167,22 +167,22 @@ public class 玩家移动 : MonoBehaviour {
 
 		}
 
-		// Joystick flags replace last frame's flags; key presses and releases then override them.
+		// Joystick flags replace last frame's flags; held keys and releases then override them.
 		全局布尔前 = 布尔前;
 		全局布尔后 = 布尔后;
 		全局布尔左 = 布尔左;
 		全局布尔右 = 布尔右;
 
-		if (Input.GetKeyDown(KeyCode.W)) 全局布尔前 = true;
+		if (Input.GetKey(KeyCode.W)) 全局布尔前 = true;
 		else if (Input.GetKeyUp(KeyCode.W)) 全局布尔前 = false;
 
-		if (Input.GetKeyDown(KeyCode.S))  全局布尔后 = true;
+		if (Input.GetKey(KeyCode.S))  全局布尔后 = true;
 		else if (Input.GetKeyUp(KeyCode.S))  全局布尔后 = false;
 
-		if (Input.GetKeyDown(KeyCode.A)) 全局布尔左 = true;
+		if (Input.GetKey(KeyCode.A)) 全局布尔左 = true;
 		else if (Input.GetKeyUp(KeyCode.A))  全局布尔左 = false;
 
-		if (Input.GetKeyDown(KeyCode.D))  全局布尔右 = true;
+		if (Input.GetKey(KeyCode.D))  全局布尔右 = true;
 		else if (Input.GetKeyUp(KeyCode.D))  全局布尔右 = false;
 	}
 
@@ -244,7 +244,7 @@ public class 玩家移动 : MonoBehaviour {
 		if (!玩家胶囊体.isGrounded) 向量三.y += -重力;
 
 
-		if (Input.GetKeyDown(KeyCode.Space) && 玩家胶囊体.isGrounded)
+		if (Input.GetKey(KeyCode.Space) && 玩家胶囊体.isGrounded)
 		{
 
 			向量三.y = 跳跃高度;

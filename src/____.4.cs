@@ -34,8 +34,8 @@ public class 角色系统 : MonoBehaviour {
 
     void Update() {
 
-        // Sent every frame with buffered RPCs, so players who join later also receive the faction.
-        同步.RPC("同步角色阵营", RPCMode.AllBuffered, 阵营选择.value);
+        // The owner's copy sends a changed choice with a buffered RPC, so players who join later also receive the faction.
+        if (同步.isMine && 阵营选择.value != 当前角色阵营) 同步.RPC("同步角色阵营", RPCMode.AllBuffered, 阵营选择.value);
 
         if (当前角色阵营 == 0)
         {
@@ -44,14 +44,14 @@ public class 角色系统 : MonoBehaviour {
             // and model 1, so 零_贴图 needs at least four entries.
             身体.mainTexture = 零_贴图[0];
             脸.mainTexture = 零_贴图[1];
-            同步.RPC("同步角色模型",RPCMode.AllBuffered,true,false);
+            同步角色模型(true, false);
         }
 
         if (当前角色阵营 == 1)
         {
             身体.mainTexture = 零_贴图[2];
             脸.mainTexture = 零_贴图[3];
-            同步.RPC("同步角色模型", RPCMode.AllBuffered, false, true);
+            同步角色模型(false, true);
         }
 
    

@@ -339,7 +339,7 @@ public class 武器综合控制 : MonoBehaviour
             {
                 // Checked before the countdown further down, so this fires on the same frames the
                 // interval resets.
-                if (是否在开枪 == true && 时间_开枪间隔 <= 0)
+                if (是否在开枪 == true && 时间_开枪间隔 <= Time.deltaTime)
                 {
                     同步.RPC("第三人称持枪动画同步", RPCMode.Others, 属性.武器_开枪作名称, 1);
                 }
@@ -350,7 +350,7 @@ public class 武器综合控制 : MonoBehaviour
 
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("换弹动作") & !武器动画.IsPlaying("开枪中动作") & !武器动画.IsPlaying("开枪动作") & !武器动画.IsPlaying("特殊攻击动作"))
                     {
@@ -403,6 +403,7 @@ public class 武器综合控制 : MonoBehaviour
                         {
                             同步.RPC("第一人称武器动画同步", RPCMode.Others, "换弹动作");
                         }
+                        触发换弹 = false;
                     }
                 }
 
@@ -458,9 +459,8 @@ public class 武器综合控制 : MonoBehaviour
 
 
                         // Counts held frames in a byte. Frames 1–2 play the single shot and frame
-                        // 3 onward plays the looping clip. After 255 it wraps to 0, so the single
-                        // shot plays again for two frames.
-                        时间_开枪时间byte = (byte)(时间_开枪时间byte + 1);
+                        // 3 onward plays the looping clip. It stops at 255, so a long hold keeps the loop.
+                        if (时间_开枪时间byte < 255) 时间_开枪时间byte = (byte)(时间_开枪时间byte + 1);
 
 
                         if (时间_开枪时间byte <= 2)
@@ -517,7 +517,7 @@ public class 武器综合控制 : MonoBehaviour
 
                 if (属性.当前武器类型整数 == 3)
                 {
-                    // The flag stays set until a shot clears it.
+                    // The flag is cleared once the clip is requested; the clip then plays to its end.
                     if (触发特殊攻击)
                     {
                         if (是否同步播放动画 == false)
@@ -528,6 +528,7 @@ public class 武器综合控制 : MonoBehaviour
                         {
                             同步.RPC("第一人称武器动画同步", RPCMode.Others, "特殊攻击动作");
                         }
+                        触发特殊攻击 = false;
                     }
                 }
             }
@@ -629,7 +630,7 @@ public class 武器综合控制 : MonoBehaviour
 
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("换弹动作") & !武器动画.IsPlaying("开枪中动作") & !武器动画.IsPlaying("开枪动作") & !武器动画.IsPlaying("特殊攻击动作"))
                     {
@@ -679,6 +680,7 @@ public class 武器综合控制 : MonoBehaviour
                         {
                             同步.RPC("第一人称武器动画同步", RPCMode.Others, "换弹动作");
                         }
+                        触发换弹 = false;
                     }
                 }
 
@@ -739,6 +741,7 @@ public class 武器综合控制 : MonoBehaviour
                         {
                             同步.RPC("第一人称武器动画同步", RPCMode.Others, "特殊攻击动作");
                         }
+                        触发特殊攻击 = false;
                     }
                 }
             }
@@ -819,7 +822,7 @@ public class 武器综合控制 : MonoBehaviour
 
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("重刀动作") & !武器动画.IsPlaying("轻刀1动作") & !武器动画.IsPlaying("轻刀2动作"))
                     {
@@ -985,7 +988,7 @@ public class 武器综合控制 : MonoBehaviour
 
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("拔雷动作") & !武器动画.IsPlaying("扔雷动作"))
                     {

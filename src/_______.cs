@@ -54,6 +54,7 @@ public class 每个玩家的信息 : MonoBehaviour {
 	}
 	void 发送按钮单击()
 	{
+		if (!unity同步.isMine) return;
 		GetComponent<NetworkView>().RPC("ReciveMessageK", RPCMode.All,  GameObject.Find("服务器脚本").GetComponent<服务器>().玩家名字输入框.text +": "+ 聊天输入框.text);
 		
 	}
@@ -61,6 +62,7 @@ public class 每个玩家的信息 : MonoBehaviour {
 
 	void 断开连接函数()
 	{
+		if (!unity同步.isMine) return;
 		GetComponent<NetworkView>().RPC("ReciveMessageK", RPCMode.All, GameObject.Find("服务器脚本").GetComponent<服务器>().玩家名字输入框.text + "退出游戏");
 		Network.Disconnect();
 		Application.LoadLevel("沙漠灰");

@@ -294,14 +294,17 @@ public class ControlTests : Game
         Stick.OnPointerUp();
         Host.Frame(40);
         Assert.True(Plays(p, "女_跑步_静止"));
-        start = p.transform.position;
         Host.Press(KeyCode.W);
-        Host.Frame(2);
-        Assert.True(p.transform.position.x > start.x);
+        Host.Frame(10);
+        start = p.transform.position;
+        Host.Frame();
+        Assert.Equal(start.x + 0.4f, p.transform.position.x, 3);
+        Host.Release(KeyCode.W);
 
         start = p.transform.position;
         Host.Press(KeyCode.Space);
         Host.Frame();
+        Host.Release(KeyCode.Space);
         Assert.Equal(start.y + 0.3f, p.transform.position.y, 3);
         Grounded(p, false);
         Host.Frame();

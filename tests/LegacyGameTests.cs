@@ -60,18 +60,21 @@ public class LegacyGameTests : Game
     }
 
     [Fact]
-    public void J23_FactionDropdownReachesEveryCopy()
+    public void J23_FactionDropdownGoesToOwnCopy_AnothersFollowsItsOwner()
     {
         var me = PlayDesert("老王", "创建服务器按钮");
         var (_, other) = Peer("小李");
         Ui<Dropdown>("界面/联机界面/阵营选择").value = 1;
         Host.Frame();
-        foreach (var copy in new[] { me, other })
+        foreach (var (copy, faction) in new[] { (me, 1), (other, 0) })
         {
             var 角色 = copy.GetComponent<角色系统>();
-            Assert.Equal(1, 角色.当前角色阵营);
-            Assert.True(角色.零_模型[1].activeSelf && !角色.零_模型[0].activeSelf);
+            Assert.Equal(faction, 角色.当前角色阵营);
+            Assert.Equal((faction == 0, faction == 1), (角色.零_模型[0].activeSelf, 角色.零_模型[1].activeSelf));
         }
+        other.GetComponent<NetworkView>().RPC("同步角色阵营", RPCMode.AllBuffered, 1);
+        Host.Frame();
+        Assert.True(other.GetComponent<角色系统>().零_模型[1].activeSelf);
     }
 
     [Fact]

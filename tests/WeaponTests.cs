@@ -280,7 +280,13 @@ public class WeaponTests : Game
     {
         var players = Desert();
         var (own, other) = (players[0], players[1]);
+        var control = FrameOf(own).GetComponent<武器综合控制>();
         Plays("静止动作", other);
+        var view = FrameOf(other).GetComponent<NetworkView>(); // its owner's RPCs arrive
+        view.RPC("第一人称武器动画同步", RPCMode.All, "走路动作");
+        view.RPC("第三人称持枪动画同步", RPCMode.All, "M4A1-玫瑰精灵_换弹", 1);
+        Plays("走路动作", other);
+        Assert.True(Pose(other, "M4A1-玫瑰精灵_换弹"));
         Hold(2);
         Plays("开枪动作", other);
         Host.Frame();
@@ -290,12 +296,16 @@ public class WeaponTests : Game
         Plays("开枪动作", other);
         Host.Frame(10);
         Plays("静止动作", other);
-        Tap(Button("换弹按钮"));
-        Host.Frame();
-        Plays("换弹动作", other);
-        Plays("", own);
-        Host.Frame(30);
-        Plays("静止动作", other);
+        foreach (var (button, clip) in new[] { ("换弹按钮", "换弹动作"), ("特殊攻击按钮", "特殊攻击动作") })
+        {
+            Tap(Button(button));
+            Host.Frame();
+            Plays(clip, other);
+            Plays("", own);
+            Assert.False(control.触发换弹 || control.触发特殊攻击); // sent once, not every frame
+            Host.Frame(30);
+            Plays("静止动作", other);
+        }
         string[] firstClip = { "开枪动作", "重刀动作", "拔雷动作" };
         for (int slot = 2; slot <= 4; slot++)
         {
@@ -305,6 +315,7 @@ public class WeaponTests : Game
             Plays(firstClip[slot - 2], other);
             Plays("", own);
             Pad.OnPointerUp();
+            if (slot == 2) { Tap(Button("换弹按钮")); Host.Frame(); Assert.False(control.触发换弹); }
         }
         Assert.Equal((480f, 480f), (own.GetComponent<玩家移动>().玩家行走速度, other.GetComponent<玩家移动>().玩家行走速度));
         Host.Frame(25);
