@@ -173,8 +173,10 @@ public class PUN_角色信息 : MonoBehaviour {
         }
         if (名字 == "星河客") {
             移动.是否玩家连跳 = true;
-            view.RPC("同步角色类型", PhotonTargets.AllBuffered, "服主");
-            PhotonNetwork.SetMasterClient(PhotonNetwork.player);
+            if (view.isMine) {
+                view.RPC("同步角色类型", PhotonTargets.AllBuffered, "服主");
+                PhotonNetwork.SetMasterClient(PhotonNetwork.player);
+            }
             辅助.SetActive(true); 辅助1.SetActive(true);
             辅助2.SetActive(true); 辅助3.SetActive(true);
 

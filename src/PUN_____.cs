@@ -242,28 +242,28 @@ public class PUN_玩家移动 : MonoBehaviour {
                 全局布尔右 = 右;
             }
             if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer) {
-                if (Input.GetKeyDown(KeyCode.W)) {
+                if (Input.GetKey(KeyCode.W)) {
                     全局布尔前 = true;
                 }
                 else if (Input.GetKeyUp(KeyCode.W)) {
                     全局布尔前 = false;
                 }
 
-                if (Input.GetKeyDown(KeyCode.S)) {
+                if (Input.GetKey(KeyCode.S)) {
                     全局布尔后 = true;
                 }
                 else if (Input.GetKeyUp(KeyCode.S)) {
                     全局布尔后 = false;
                 }
 
-                if (Input.GetKeyDown(KeyCode.A)) {
+                if (Input.GetKey(KeyCode.A)) {
                     全局布尔左 = true;
                 }
                 else if (Input.GetKeyUp(KeyCode.A)) {
                     全局布尔左 = false;
                 }
 
-                if (Input.GetKeyDown(KeyCode.D)) {
+                if (Input.GetKey(KeyCode.D)) {
                     全局布尔右 = true;
                 }
                 else if (Input.GetKeyUp(KeyCode.D)) {

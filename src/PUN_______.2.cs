@@ -55,8 +55,8 @@ public class PUN_武器综合控制 : MonoBehaviour
     public bool 是否进入扔雷;           //判断是否进入扔雷
 
     /// <summary>
-    /// Frames fire has been held. Values up to 2 play 开枪动作, higher values play 开枪中动作. Held past 255
-    /// frames the byte wraps to 0, so 开枪动作 plays again for three frames.
+    /// Frames fire has been held. Values up to 2 play 开枪动作, higher values play 开枪中动作. It stops at
+    /// 255, so a long hold keeps 开枪中动作.
     /// </summary>
     private byte 时间_开枪时间byte;      //判断开枪时长
 
@@ -344,7 +344,7 @@ public class PUN_武器综合控制 : MonoBehaviour
             }
             // The fire pose is sent only on frames where the shot interval has run out, matching
             // the shot cadence.
-            if (是否同步播放动画 && 是否在开枪 && 时间_开枪间隔 <= 0)
+            if (是否同步播放动画 && 是否在开枪 && 时间_开枪间隔 <= Time.deltaTime)
             {
 
                 同步.RPC("第三人称持枪动画同步", PhotonTargets.All, 属性.武器_开枪作名称, 1);
@@ -357,7 +357,7 @@ public class PUN_武器综合控制 : MonoBehaviour
             // Nothing else starts while 切枪动作 plays, so the draw finishes first.
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("换弹动作") && (!武器动画.IsPlaying("开枪中动作")) && (!武器动画.IsPlaying("开枪动作")) && (!武器动画.IsPlaying("特殊攻击动作")))
                     {
@@ -449,7 +449,7 @@ public class PUN_武器综合控制 : MonoBehaviour
                     {
                         时间_开枪后摇 = 0;
                         // Hold frames 1 and 2 play 开枪动作. From frame 3, 开枪中动作 loops.
-                        时间_开枪时间byte += 1;
+                        if (时间_开枪时间byte < 255) 时间_开枪时间byte += 1;
                         if (时间_开枪时间byte <= 2)
                         {
 
@@ -594,7 +594,7 @@ public class PUN_武器综合控制 : MonoBehaviour
 
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("换弹动作") && (!武器动画.IsPlaying("开枪中动作")) && (!武器动画.IsPlaying("开枪动作")) && (!武器动画.IsPlaying("特殊攻击动作")))
                     {
@@ -752,7 +752,7 @@ public class PUN_武器综合控制 : MonoBehaviour
 
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("重刀动作") && (!武器动画.IsPlaying("轻刀1动作")) && (!武器动画.IsPlaying("轻刀2动作")))
                     {
@@ -914,7 +914,7 @@ public class PUN_武器综合控制 : MonoBehaviour
 
             if (!武器动画.IsPlaying("切枪动作"))
             {
-                if (玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0 && !移动.是否禁止玩家移动)
+                if ((玩家摇杆.axisX.axisValue != 0 || 玩家摇杆.axisY.axisValue != 0) && !移动.是否禁止玩家移动)
                 {
                     if (!武器动画.IsPlaying("拔雷动作") && (!武器动画.IsPlaying("扔雷动作")))
                     {

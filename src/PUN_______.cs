@@ -56,7 +56,7 @@ public class PUN_武器框架系统 : MonoBehaviour
 
     void Update()
     {
-        this.武器隐藏系统();
+        if (_networkView.isMine) this.武器隐藏系统();
     }
 	
 
@@ -67,8 +67,8 @@ public class PUN_武器框架系统 : MonoBehaviour
     private void 武器隐藏系统()
     {
 
-        // Runs on every copy of this player, not only the owner's. Each copy sends the batch once
-        // after its counter resets.
+        // Runs on the owner's copy only (see Update). It sends the batch once after its counter
+        // resets.
         if (武器整数类型 == 1)
         {
             发送缓冲 += 1;

@@ -89,21 +89,21 @@ public class 武器属性 : MonoBehaviour {
     {
         if (_networkView.isMine )
         {
-            _networkView.RPC("同步音频", PhotonTargets.AllBuffered, "所有枪械_换弹声音1()");
+            _networkView.RPC("同步音频", PhotonTargets.All, "所有枪械_换弹声音1()");
         }
     }
     public void 所有枪械_换弹声音2() //枪械换弹声音
     {
         if (_networkView.isMine)
         {
-            _networkView.RPC("同步音频", PhotonTargets.AllBuffered, "所有枪械_换弹声音2()");
+            _networkView.RPC("同步音频", PhotonTargets.All, "所有枪械_换弹声音2()");
         }
     }
     public void 所有枪械_换弹声音3() //枪械换弹声音
     {
         if (_networkView.isMine)
         {
-            _networkView.RPC("同步音频", PhotonTargets.AllBuffered, "所有枪械_换弹声音3()");
+            _networkView.RPC("同步音频", PhotonTargets.All, "所有枪械_换弹声音3()");
         }
     }
     public void 所有枪械_换弹结束()
@@ -115,7 +115,7 @@ public class 武器属性 : MonoBehaviour {
     {
         if (_networkView.isMine)
         {
-            _networkView.RPC("同步音频", PhotonTargets.AllBuffered, "所有枪械_特殊攻击声音()");
+            _networkView.RPC("同步音频", PhotonTargets.All, "所有枪械_特殊攻击声音()");
         }
     }
     public void 所有枪械_特殊攻击结束()
@@ -126,7 +126,7 @@ public class 武器属性 : MonoBehaviour {
     public void 所有枪械_开枪声音() //枪械开枪声音
     {
         if (_networkView.isMine) {
-            _networkView.RPC("同步音频", PhotonTargets.AllBuffered, "所有枪械_开枪声音()");
+            _networkView.RPC("同步音频", PhotonTargets.All, "所有枪械_开枪声音()");
         }
     }
 
@@ -144,21 +144,21 @@ public class 武器属性 : MonoBehaviour {
     {
         if (_networkView.isMine)
         {
-            _networkView.RPC("同步音频", PhotonTargets.AllBuffered, "刀_重刀声音()");
+            _networkView.RPC("同步音频", PhotonTargets.All, "刀_重刀声音()");
         }
     }
     public void 刀_轻刀1声音() //刀攻击动作
     {
         if (_networkView.isMine)
         {
-            _networkView.RPC("同步音频", PhotonTargets.AllBuffered, "刀_轻刀1声音()");
+            _networkView.RPC("同步音频", PhotonTargets.All, "刀_轻刀1声音()");
         }
     }
 	public void 刀_轻刀2声音() //刀攻击动作
 	{
 		if (_networkView.isMine)
 		{
-			_networkView.RPC("同步音频", PhotonTargets.AllBuffered, "刀_轻刀2声音()");
+			_networkView.RPC("同步音频", PhotonTargets.All, "刀_轻刀2声音()");
 
 		}
 	}

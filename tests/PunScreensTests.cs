@@ -180,6 +180,17 @@ public class PunScreensTests : Game
     }
 
     [Fact]
+    public void OwnerNameOnAnothersCopy_ShowsTheOwnerLook_TakesNoMaster()
+    {
+        JoinPun("小明");
+        var owner = Other("星河客");
+        PhotonNetwork.SetMasterClient(PhotonNetwork.playerList[1]);
+        owner.GetComponent<PhotonView>().RPC("三维名字", PhotonTargets.AllBuffered, "星河客");
+        Assert.Equal("<color=#FF0000>【服主】星河客</color>", Part<TextMesh>(owner, "名字").text);
+        Assert.Same(PhotonNetwork.playerList[1], PhotonNetwork.room.master);
+    }
+
+    [Fact]
     public void KickByName_TakesMasterAndRemovesOnlyThatPlayersObjects()
     {
         var player = JoinPun("小明");
