@@ -27,6 +27,7 @@ public class PUN_角色信息 : MonoBehaviour {
     UnityEngine.UI.InputField 公告输入框;
     UnityEngine.UI.Button 公告执行;
     UnityEngine.UI.Text 公告字体;
+    bool 等待成为主机; //踢人要主机权限，主机切换要等服务器回复
 
 
     [PunRPC]
@@ -105,9 +106,17 @@ public class PUN_角色信息 : MonoBehaviour {
     void 管理操作函数() {
         if (view.isMine) {
             PhotonNetwork.SetMasterClient(PhotonNetwork.player);
+            if (!PhotonNetwork.isMasterClient) { 等待成为主机 = true; return; }
             PhotonView t_player = GameObject.Find(踢人输入.text).GetComponent<PhotonView>();
             PhotonNetwork.DestroyPlayerObjects(t_player.owner);
             view.RPC("聊天同步", PhotonTargets.All, "<color=#FF0000>服主已把"+ 踢人输入.text +"移除房间！</color>");
+        }
+    }
+
+    void OnMasterClientSwitched(PhotonPlayer newMasterClient) {
+        if (等待成为主机 && newMasterClient == PhotonNetwork.player) {
+            等待成为主机 = false;
+            管理操作函数();
         }
     }
 

@@ -115,6 +115,7 @@ namespace UnityEngine
 
         internal static void Frame()
         {
+            PhotonServer.Service();
             var scripts = Live<MonoBehaviour>().Where(s => s.awoken).ToList();
             bool Runs(MonoBehaviour s) => !s.destroyed && s.enabled && s.gameObject.activeInHierarchy;
             foreach (var s in scripts.Where(s => !s.started && Runs(s))) { s.started = true; Call(s, "Start", new object[0]); }

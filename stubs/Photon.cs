@@ -1,6 +1,7 @@
 // Replacement for Photon Unity Networking (PUN), written from its callers in src/; not Exit Games' code.
 // PhotonServer stands in for the Photon cloud server, in process: its rooms, players and networked objects.
-// RPCs that reach this client run at once; Others reach no one here.
+// RPCs that reach this client run at once; Others reach no one here. A master client request is answered on the
+// next frame, as after the server's round trip.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -72,6 +73,7 @@ public static class PhotonNetwork
     public static PhotonPlayer player { get; internal set; } = new PhotonPlayer();
     public static string playerName { get => player.NickName; set => player.NickName = value; }
     public static PhotonPlayer[] playerList => room?.players.ToArray() ?? new PhotonPlayer[0];
+    public static bool isMasterClient => room != null && room.master == player;
 
     /// <summary>Connects to the in-process server, which puts the client in its lobby.</summary>
     public static bool ConnectUsingSettings(string gameVersion)
@@ -92,9 +94,10 @@ public static class PhotonNetwork
         return true;
     }
 
+    /// <summary>Asks the server for a new master client; the switch lands on the next frame.</summary>
     public static bool SetMasterClient(PhotonPlayer masterClientPlayer)
     {
-        room.master = masterClientPlayer;
+        room.requestedMaster = masterClientPlayer;
         return true;
     }
 
@@ -113,6 +116,11 @@ public static class PhotonNetwork
 
     public static void DestroyPlayerObjects(PhotonPlayer targetPlayer)
     {
+        if (targetPlayer != player && !isMasterClient)
+        {
+            UnityEngine.Debug.Log("DestroyPlayerObjects refused: only the master client may destroy another player's objects.");
+            return;
+        }
         foreach (var go in PhotonServer.owned.Where(o => o.owner == targetPlayer).Select(o => o.go).ToList()) UnityEngine.Object.Destroy(go);
         PhotonServer.owned.RemoveAll(o => o.owner == targetPlayer);
     }
@@ -127,7 +135,7 @@ public static class PhotonServer
         public string name;
         public int maxPlayers;
         public readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
-        public PhotonPlayer master;
+        public PhotonPlayer master, requestedMaster;
     }
 
     static readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
@@ -144,6 +152,17 @@ public static class PhotonServer
     }
 
     internal static void Ping() { lock (rooms) { } }
+
+    /// <summary>Each frame: the server's answer to a master client request reaches every client.</summary>
+    internal static void Service()
+    {
+        var room = PhotonNetwork.room;
+        if (room?.requestedMaster == null) return;
+        var changed = room.requestedMaster != room.master;
+        room.master = room.requestedMaster;
+        room.requestedMaster = null;
+        if (changed) World.Broadcast("OnMasterClientSwitched", room.master);
+    }
 
     public static PhotonPlayer AddPlayer(string nickName)
     {

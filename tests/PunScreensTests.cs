@@ -185,7 +185,9 @@ public class PunScreensTests : Game
         JoinPun("小明");
         var owner = Other("星河客");
         PhotonNetwork.SetMasterClient(PhotonNetwork.playerList[1]);
+        Host.Frame();
         owner.GetComponent<PhotonView>().RPC("三维名字", PhotonTargets.AllBuffered, "星河客");
+        Host.Frame();
         Assert.Equal("<color=#FF0000>【服主】星河客</color>", Part<TextMesh>(owner, "名字").text);
         Assert.Same(PhotonNetwork.playerList[1], PhotonNetwork.room.master);
     }
@@ -197,8 +199,10 @@ public class PunScreensTests : Game
         Other("小红");
         PhotonServer.Spawn(PhotonNetwork.playerList[1], Scenes.PunPlayer, new Vector3(), Quaternion.identity);
         PhotonNetwork.SetMasterClient(PhotonNetwork.playerList[1]);
+        Host.Frame();
         Field("服主管理界面/要踢的名字").text = "小红";
         Ui<Button>("服主管理界面/执行").onClick.Invoke();
+        Host.Frame();
         Assert.Same(PhotonNetwork.player, PhotonNetwork.room.master);
         Assert.Null(GameObject.Find("小红"));
         Assert.Null(GameObject.Find("PUN玩家(Clone)"));
