@@ -36,8 +36,8 @@ public class 武器框架系统 : MonoBehaviour
 		}
 		void Update()
 		{
-			// Runs every frame, so the visibility and name RPCs are buffered again on each frame,
-			// not only on a change.
+			// Runs every frame, so the visibility and name RPCs reach a late joiner on its next frame;
+			// they are not buffered.
 			武器隐藏系统();
 			武器枚举类型();
 		}
@@ -45,37 +45,37 @@ public class 武器框架系统 : MonoBehaviour
 	    {
 			if(武器类型枚举==武器框架系统.武器类型.主武器)
 			{
-				_networkView.RPC("主武器同步隐藏", RPCMode.AllBuffered, true);
-				_networkView.RPC ("副武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("近身武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("投掷武器同步隐藏", RPCMode.AllBuffered, false);
+				_networkView.RPC("主武器同步隐藏", RPCMode.All, true);
+				_networkView.RPC ("副武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("近身武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("投掷武器同步隐藏", RPCMode.All, false);
 				// Only element 1 of each model array is shown or hidden, so each array needs at
 				// least two entries.
-				_networkView.RPC ("同步武器名称", RPCMode.AllBuffered, 主武器模型[1].name);
+				_networkView.RPC ("同步武器名称", RPCMode.All, 主武器模型[1].name);
 			}
 	        else if(武器类型枚举==武器框架系统.武器类型.副武器)
 			{
-				_networkView.RPC("主武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("副武器同步隐藏", RPCMode.AllBuffered, true);
-				_networkView.RPC ("近身武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("投掷武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("同步武器名称", RPCMode.AllBuffered, 副武器模型[1].name);
+				_networkView.RPC("主武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("副武器同步隐藏", RPCMode.All, true);
+				_networkView.RPC ("近身武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("投掷武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("同步武器名称", RPCMode.All, 副武器模型[1].name);
 			}
 	        else if(武器类型枚举==武器框架系统.武器类型.近身武器)
 			{
-				_networkView.RPC("主武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("副武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("近身武器同步隐藏", RPCMode.AllBuffered, true);
-				_networkView.RPC ("投掷武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("同步武器名称", RPCMode.AllBuffered, 近身武器模型[1].name);
+				_networkView.RPC("主武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("副武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("近身武器同步隐藏", RPCMode.All, true);
+				_networkView.RPC ("投掷武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("同步武器名称", RPCMode.All, 近身武器模型[1].name);
 			}
 	        else if(武器类型枚举==武器框架系统.武器类型.投掷武器)
 			{
-				_networkView.RPC("主武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("副武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("近身武器同步隐藏", RPCMode.AllBuffered, false);
-				_networkView.RPC ("投掷武器同步隐藏", RPCMode.AllBuffered, true);
-				_networkView.RPC ("同步武器名称", RPCMode.AllBuffered, 投掷武器模型[1].name);
+				_networkView.RPC("主武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("副武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("近身武器同步隐藏", RPCMode.All, false);
+				_networkView.RPC ("投掷武器同步隐藏", RPCMode.All, true);
+				_networkView.RPC ("同步武器名称", RPCMode.All, 投掷武器模型[1].name);
 			}
 		}
 		void 点击换枪下()
