@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Picks the faction skin from the shared UI dropdowns and pushes the choice and the matching model
-/// to every peer.
+/// Picks the faction skin from the shared UI dropdowns, pushes the owner's choice to every peer, and
+/// shows the matching model on each copy.
 /// </summary>
 public class 角色系统 : MonoBehaviour {
 
