@@ -67,8 +67,8 @@ public class PUN_武器综合控制 : MonoBehaviour
     private float 时间_开枪间隔;         //判断开枪间隔
 
     /// <summary>
-    /// Frames since fire was released, stopping at 51. Starting at 6 keeps the release replay at
-    /// 562 from firing at spawn.
+    /// Frames since fire was released, stopping at 51. Starting at 6 keeps the release replay in
+    /// 玫瑰精灵 from firing at spawn.
     /// </summary>
     private int 时间_开枪后摇 = 6;      //判断开枪后摇
 
@@ -166,7 +166,7 @@ public class PUN_武器综合控制 : MonoBehaviour
     private void 武器属性动固态获取()
     {
         // For a slot outside 1..4, 属性 keeps its previous value. It is null before the first
-        // assignment, and 341 then throws.
+        // assignment, and the GetComponent below then throws.
         if (武器框架.武器整数类型 == 1)
         {
             属性 = 武器框架.主武器模型[1].GetComponent<武器属性>();
@@ -283,7 +283,7 @@ public class PUN_武器综合控制 : MonoBehaviour
             武器动画["切枪动作"].speed = 属性.切枪速度;
             武器动画["换弹动作"].speed = 属性.换弹速度;
             武器动画["开枪动作"].speed = 属性.开枪速度;
-            // The same 当前武器类型整数 value gates the special attack at 626.
+            // The same 当前武器类型整数 value gates the special attack further down.
             if (属性.当前武器类型整数 == 3)
             {
                 武器动画["特殊攻击动作"].speed = 属性.特殊攻击速度;
@@ -497,8 +497,8 @@ public class PUN_武器综合控制 : MonoBehaviour
                     }
                 }
 
-                // 触发特殊攻击 stays set until 开枪动作 clears it at 453, so this requests the clip every
-                // frame until then.
+                // 触发特殊攻击 stays set until the clip's end event (武器属性.所有枪械_特殊攻击结束) or a playing
+                // 开枪动作 clears it, so this requests the clip every frame until then.
                 if (属性.当前武器类型整数 == 3 && 触发特殊攻击)
                 {
 
@@ -799,8 +799,8 @@ public class PUN_武器综合控制 : MonoBehaviour
 
 
 
-                // A heavy swing never interrupts a light one, and 934 keeps a light swing from
-                // interrupting a heavy one.
+                // A heavy swing never interrupts a light one, and the 轻刀1 branch below keeps a light swing
+                // from interrupting a heavy one.
                 if (是否在开枪 && 轻重byte == 1 && 是否进入轻刀2 == false)
                 {
                     if (武器动画.IsPlaying("轻刀1动作") == false && 武器动画.IsPlaying("轻刀2动作") == false)
