@@ -17,9 +17,9 @@ public class PUN_雷达报点 : MonoBehaviour {
 	
 	}
 
-	void OnTriggerEnter(Collider SBB)
+	void OnTriggerEnter(Collider other)
 	{
-		if (SBB.GetComponent<Collider> ().tag == "Player") {
+		if (other.tag == "Player") {
 			报点字体.text = transform.name;
 		}
 
