@@ -122,7 +122,7 @@ public class PUN_角色信息 : MonoBehaviour {
 
 	void Update () {
         当前人数.text = "服务器人数："+PhotonNetwork.playerList.Length +"/20人";
-        ping.text = (PhotonNetwork.GetPing()).ToString() ;
+        ping.text = PhotonNetwork.GetPing().ToString() ;
 	}
     [PunRPC]
     public void 聊天同步(string 聊天内容)//聊天内容
@@ -152,7 +152,7 @@ public class PUN_角色信息 : MonoBehaviour {
             聊天字体[4].text = 聊天内容;
         }//5行
 
-        else if (聊天字体[0].text != string.Empty && 聊天字体[1].text != string.Empty && 聊天字体[2].text != string.Empty && 聊天字体[3].text != string.Empty && 聊天字体[4].text != string.Empty && 聊天字体[0].text != string.Empty)
+        else if (聊天字体[0].text != string.Empty && 聊天字体[1].text != string.Empty && 聊天字体[2].text != string.Empty && 聊天字体[3].text != string.Empty && 聊天字体[4].text != string.Empty)
         {
             聊天字体[0].text = 聊天字体[1].text;
 

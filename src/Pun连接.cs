@@ -228,7 +228,7 @@ public class Pun连接 : MonoBehaviour, IPunCallbacks {
 		界面.transform.position = new Vector3 (0, 9999, 0);
 		状态.gameObject.SetActive(false);
 		当舞射线机的时候.enabled = false;
-		GameObject 玩家 = PhotonNetwork.Instantiate (玩家预物体.name,new Vector3(-57.43f,-343.97f,50.31f),Quaternion.identity,0);
+		PhotonNetwork.Instantiate (玩家预物体.name,new Vector3(-57.43f,-343.97f,50.31f),Quaternion.identity,0);
 		if (Advertisement.IsReady()) {
 			Advertisement.Show();
 		}

@@ -173,9 +173,7 @@ public class 服务器 : NetworkBehaviour {
 
 
 
-        bool result = false;
-
-        return result;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)

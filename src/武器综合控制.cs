@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Timers;
@@ -49,8 +48,6 @@ public class 武器综合控制 : MonoBehaviour
     byte 时间_开枪时间byte;
     float 时间_开枪间隔;
     int 时间_开枪后摇;
-
-    static Dictionary<string, int> dr;
 
     byte 轻重byte;
 
@@ -460,7 +457,7 @@ public class 武器综合控制 : MonoBehaviour
 
                         // Counts held frames in a byte. Frames 1–2 play the single shot and frame
                         // 3 onward plays the looping clip. It stops at 255, so a long hold keeps the loop.
-                        if (时间_开枪时间byte < 255) 时间_开枪时间byte = (byte)(时间_开枪时间byte + 1);
+                        if (时间_开枪时间byte < 255) 时间_开枪时间byte += 1;
 
 
                         if (时间_开枪时间byte <= 2)

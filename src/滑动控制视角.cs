@@ -90,9 +90,7 @@ public class 滑动控制视角 : NetworkBehaviour {
     }
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        bool isWriten = false;
-
-        return isWriten;
+        return false;
     }
     public override void OnDeserialize(NetworkReader reader, bool initialState)
     {
