@@ -163,7 +163,7 @@ public class PUN_武器综合控制 : MonoBehaviour
 
 
     //获取武器属性与动画-用过武器属性里面的动画名字-来判断播放
-    private void 武器属性动固态获取()
+    private void 武器属性与动画获取()
     {
         // For a slot outside 1..4, 属性 keeps its previous value. It is null before the first
         // assignment, and the GetComponent below then throws.
@@ -241,7 +241,7 @@ public class PUN_武器综合控制 : MonoBehaviour
         }
 
         // Must run before 当前拿的武器判断, which reads 属性 and 武器动画.
-        this.武器属性动固态获取();
+        this.武器属性与动画获取();
 
         this.当前拿的武器判断();
 

@@ -19,9 +19,9 @@ public class PUN_管理 : MonoBehaviour {
 
     public void 踢出函数() {
         if (View.isMine) {
-            PhotonView t_players = GameObject.Find(gameObject.name).GetComponent<PhotonView>();
+            PhotonView t_player = GameObject.Find(gameObject.name).GetComponent<PhotonView>();
             print("踢出玩家:" + gameObject.name );
-            PhotonNetwork.Destroy(t_players);
+            PhotonNetwork.Destroy(t_player);
         }
     }
 

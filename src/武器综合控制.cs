@@ -153,7 +153,7 @@ public class 武器综合控制 : MonoBehaviour
     /// Takes 属性 from slot [1] of the array for weapon types 1–4. Any other type keeps the previous
     /// 属性, so a type 1–4 must have been seen before 武器动画 is read.
     /// </summary>
-    void 武器属性动固态获取( )
+    void 武器属性与动画获取( )
     {
         if (武器框架.武器整数类型 == 1)
         {
@@ -220,7 +220,7 @@ public class 武器综合控制 : MonoBehaviour
     void Update( )
     {
         // Must run first, because every handler and the speed copy below read 属性 and 武器动画.
-        武器属性动固态获取();
+        武器属性与动画获取();
         当前拿的武器判断();
         当前武器名称_框架获取 = 武器框架.当前武器名称;
 

@@ -31,9 +31,9 @@ public class 用来禁用其他玩家属性 : MonoBehaviour {
 		if (!每帧禁用)
 		{
 
-			foreach (Transform 武器类型 in 武器框架.GetComponentsInChildren<Transform>())
+			foreach (Transform 武器 in 武器框架.GetComponentsInChildren<Transform>())
 			{
-				武器类型.gameObject.layer = 9;
+				武器.gameObject.layer = 9;
 			}
 
 			foreach (Transform 模型 in 第三人称模型.GetComponentsInChildren<Transform>())
@@ -44,9 +44,9 @@ public class 用来禁用其他玩家属性 : MonoBehaviour {
 		}
 		else if (每帧禁用)
 		{
-			foreach (Transform 武器类型 in 武器框架.GetComponentsInChildren<Transform>())
+			foreach (Transform 武器 in 武器框架.GetComponentsInChildren<Transform>())
 			{
-				武器类型.gameObject.layer = 8;
+				武器.gameObject.layer = 8;
 			}
 
 			foreach (Transform 模型 in 第三人称模型.GetComponentsInChildren<Transform>())
