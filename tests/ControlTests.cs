@@ -43,7 +43,7 @@ public class ControlTests : Game
     }
 
     [Fact]
-    public void J8_JoystickAndJumpMoveOwnPlayerOnly()
+    public void JoystickAndJumpMoveOwnPlayerOnly()
     {
         var p = Grounded(JoinPun("小明"));
         var copy = OtherCopy();
@@ -154,7 +154,7 @@ public class ControlTests : Game
     }
 
     [Fact]
-    public void J9_StepsJumpSoundsAndWings()
+    public void StepsJumpSoundsAndWings()
     {
         var p = Grounded(JoinPun("星河客"));
         var sound = p.GetComponent<AudioSource>();
@@ -197,7 +197,7 @@ public class ControlTests : Game
     }
 
     [Fact]
-    public void J10_DragsTurnOwnPlayerCameraWaistAndLegs()
+    public void DragsTurnOwnPlayerCameraWaistAndLegs()
     {
         var p = JoinPun("小明");
         var copy = OtherCopy();
@@ -233,7 +233,7 @@ public class ControlTests : Game
     }
 
     [Fact]
-    public void J11_OtherCopyLosesCamerasAndTakesOtherLayers()
+    public void OtherCopyLosesCamerasAndTakesOtherLayers()
     {
         var p = JoinPun("小明");
         var copy = OtherCopy();
@@ -249,7 +249,7 @@ public class ControlTests : Game
     }
 
     [Fact]
-    public void J12_RadarTurnsWithPadAndAreaNamesShow()
+    public void RadarTurnsWithPadAndAreaNamesShow()
     {
         var p = JoinPun("小明");
         var radar = Ui("雷达UI/TGP").transform;
@@ -280,7 +280,7 @@ public class ControlTests : Game
     }
 
     [Fact]
-    public void J19_DesertPlayerMovesByJoystickKeysAndJumps()
+    public void DesertPlayerMovesByJoystickKeysAndJumps()
     {
         var p = HostDesert();
         var body = Part<Animator>(p, "人物模型");
@@ -319,7 +319,7 @@ public class ControlTests : Game
     }
 
     [Fact]
-    public void J20_DesertDragsTurnPlayerAndLegsTheOtherWay()
+    public void DesertDragsTurnPlayerAndLegsTheOtherWay()
     {
         var p = HostDesert();
         var look = p.GetComponent<滑动控制视角>();

@@ -7,7 +7,7 @@ public class LegacyGameTests : Game
     static Text Chat => Ui<Text>("聊天面板/聊天字体/聊天字体1");
 
     [Fact]
-    public void J16_CreateHostsAndSpawnsTheNamedLocalPlayer()
+    public void CreateHostsAndSpawnsTheNamedLocalPlayer()
     {
         var me = PlayDesert("老王", "创建服务器按钮");
         Assert.Equal((12f, -30f), (me.transform.position.x, me.transform.position.z));
@@ -20,7 +20,7 @@ public class LegacyGameTests : Game
     }
 
     [Fact]
-    public void J17_ChatThenLeave()
+    public void ChatThenLeave()
     {
         PlayDesert("老王", "连接服务器按钮", "127.0.0.1");
         var (_, other) = Peer("小李");
@@ -40,7 +40,7 @@ public class LegacyGameTests : Game
     }
 
     [Fact]
-    public void J18_OwnCopyKeepsControlsAnotherIsSwitchedOff()
+    public void OwnCopyKeepsControlsAnotherIsSwitchedOff()
     {
         var me = PlayDesert("老王", "创建服务器按钮");
         var (_, other) = Peer("小李");
@@ -60,7 +60,7 @@ public class LegacyGameTests : Game
     }
 
     [Fact]
-    public void J23_FactionDropdownGoesToOwnCopy_AnothersFollowsItsOwner()
+    public void FactionDropdownGoesToOwnCopy_AnothersFollowsItsOwner()
     {
         var me = PlayDesert("老王", "创建服务器按钮");
         var (_, other) = Peer("小李");
@@ -78,7 +78,7 @@ public class LegacyGameTests : Game
     }
 
     [Fact]
-    public void J25_MapButtonAddsTheSceneAnUnknownNameNothing()
+    public void MapButtonAddsTheSceneAnUnknownNameNothing()
     {
         Application.LoadLevel("新年广场");
         GameObject.Find("地图/地图按钮").GetComponent<Button>().onClick.Invoke();

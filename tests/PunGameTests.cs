@@ -5,7 +5,7 @@ using Xunit;
 public class PunGameTests : Game
 {
     [Fact]
-    public void J1_ConnectJoinsTheRoomAndSpawnsOwnPlayer()
+    public void ConnectJoinsTheRoomAndSpawnsOwnPlayer()
     {
         Application.LoadLevel("新年广场");
         var 连接 = GameObject.Find("Pun连接").GetComponent<Pun连接>();

@@ -31,7 +31,7 @@ public class PunScreensTests : Game
     }
 
     [Fact]
-    public void J2_LoginForm_NameShowsConnect_AdminNameAsksPassword()
+    public void LoginForm_NameShowsConnect_AdminNameAsksPassword()
     {
         Application.LoadLevel("新年广场");
         Assert.Equal((false, new Vector2(0.5f, 99), false), Form());
@@ -60,7 +60,7 @@ public class PunScreensTests : Game
     }
 
     [Fact]
-    public void J3_Panels_ToggleAndSponsorScreen()
+    public void Panels_ToggleAndSponsorScreen()
     {
         Application.LoadLevel("新年广场");
         Host.Frame();
@@ -78,7 +78,7 @@ public class PunScreensTests : Game
     }
 
     [Fact]
-    public void J4_Clock_ShowsHoursAndMinutesWithLeadingZeros()
+    public void Clock_ShowsHoursAndMinutesWithLeadingZeros()
     {
         Application.LoadLevel("新年广场");
         var before = DateTime.Now.ToString("HH:mm");
@@ -121,7 +121,7 @@ public class PunScreensTests : Game
     }
 
     [Fact]
-    public void J5_JoinAndChat_ClearsPostsAndCounts()
+    public void JoinAndChat_ClearsPostsAndCounts()
     {
         Application.LoadLevel("新年广场");
         Ui<Text>("聊天字体/聊天字体2").text = "旧的";
@@ -158,7 +158,7 @@ public class PunScreensTests : Game
     }
 
     [Fact]
-    public void J6_OwnerPowers_NoticeKickAndOwnerLook()
+    public void OwnerPowers_NoticeKickAndOwnerLook()
     {
         var player = JoinPun("星河客");
         Other("小红");
@@ -210,7 +210,7 @@ public class PunScreensTests : Game
     }
 
     [Fact]
-    public void J7_KickButton_ShowsNameAndRemovesOwnCopyOnly()
+    public void KickButton_ShowsNameAndRemovesOwnCopyOnly()
     {
         var player = JoinPun("小明");
         var other = Other("小红");

@@ -5,7 +5,7 @@ using Xunit;
 public class ScreensTests : Game
 {
     [Fact]
-    public void J24_Instructions_ShowNearBottom_EnterAndQuit()
+    public void Instructions_ShowNearBottom_EnterAndQuit()
     {
         Host.platform = RuntimePlatform.WindowsPlayer;
         Application.LoadLevel("说明界面");

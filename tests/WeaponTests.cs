@@ -1,4 +1,4 @@
-// Weapons in both games (J13-J15, J21, J22): slots, the clips each action plays, sounds and animation events,
+// Weapons in both games: slots, the clips each action plays, sounds and animation events,
 // the third-person weapon. Touches drive every copy's controller; the clips send their events to the held weapon's object.
 using System.Linq;
 using UnityEngine;
@@ -64,7 +64,7 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void J13_PunOwnersSwitchShowsTheNextSlotOnBothPersons()
+    public void PunOwnersSwitchShowsTheNextSlotOnBothPersons()
     {
         var players = Pun();
         var frame = FrameOf(players[0]).GetComponent<PUN_武器框架系统>();
@@ -98,7 +98,7 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void J14_PunActionsPlayTheHandlersClips_OwnThroughRpc_OtherDirectly()
+    public void PunActionsPlayTheHandlersClips_OwnThroughRpc_OtherDirectly()
     {
         var players = Pun();
         var own = players[0];
@@ -142,7 +142,7 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void J15_PunWeaponEventsSoundThroughTheRpcAndEndActions()
+    public void PunWeaponEventsSoundThroughTheRpcAndEndActions()
     {
         var players = Pun();
         var (own, other) = (players[0], players[1]);
@@ -254,7 +254,7 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void J21_DesertSwitchStepsAndClearsReloadAndSpecial_OthersThirdPersonMirrors()
+    public void DesertSwitchStepsAndClearsReloadAndSpecial_OthersThirdPersonMirrors()
     {
         var players = Desert();
         var (own, other) = (players[0], players[1]);
@@ -276,7 +276,7 @@ public class WeaponTests : Game
     }
 
     [Fact]
-    public void J22_DesertOwnCopySendsItsClipsToOthers_AnothersCopyPlaysThem()
+    public void DesertOwnCopySendsItsClipsToOthers_AnothersCopyPlaysThem()
     {
         var players = Desert();
         var (own, other) = (players[0], players[1]);
